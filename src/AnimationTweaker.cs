@@ -150,7 +150,7 @@ public class AnimationTweaker : MonoBehaviour
         }
 
         // checking to replace hockey shift
-        if (_hockeyData.hand == HandPreference.Left)
+        if (_hockeyData.hand == HockeyData.Hand.Left)
         {
             thisHockey.transform.parent = leftHand;
         }

@@ -63,7 +63,7 @@ public class Championship
     {
         for (int i = 0; i < matches.Length; i++)
         {
-            if (matches[i].matchResult == Match.ResultType.None)
+            if (matches[i].matchResult == Match.ResultType.Pending)
                 return matches[i];
         }
 
@@ -90,7 +90,7 @@ public class Championship
             else if (m.matchResult == Match.ResultType.Draw)
                 earnedPoint += 1;
 
-            if (m.matchResult == Match.ResultType.None)
+            if (m.matchResult == Match.ResultType.Pending)
             {
                 allMatchOver = false;
             }

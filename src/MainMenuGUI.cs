@@ -577,7 +577,7 @@ public class MainMenuGUI : MonoBehaviour
 	void gender_backBtnF()
 	{
 		SwitchToWindow(mainMenuWindow);
-		GenderModelRotation.instance.TurnOffModels();
+		UIPlayerModelRotation.instance.TurnOffModels();
 	}
 
 	void mm_playPenaltyBtnF()
@@ -690,7 +690,7 @@ public class MainMenuGUI : MonoBehaviour
 		}
 		else
 		{
-			GenderModelRotation.instance.Reset();
+			UIPlayerModelRotation.instance.Reset();
 			gender_select();
 			SwitchToWindow(genderSelectionWindow);
 		}
@@ -800,7 +800,7 @@ public class MainMenuGUI : MonoBehaviour
 		}
 		else
 		{
-			GenderModelRotation.instance.Reset();
+			UIPlayerModelRotation.instance.Reset();
 			gender_select();
 			
 			SwitchToWindow(genderSelectionWindow);
@@ -867,7 +867,7 @@ public class MainMenuGUI : MonoBehaviour
 		}
 		else
 		{
-			GenderModelRotation.instance.Reset();
+			UIPlayerModelRotation.instance.Reset();
 			gender_select();
 
 			SwitchToWindow(genderSelectionWindow);
@@ -888,7 +888,7 @@ public class MainMenuGUI : MonoBehaviour
 #region GenderSelectionWindow
 	void gender_continueF()
 	{
-		GenderModelRotation.instance.TurnOffModels();
+		UIPlayerModelRotation.instance.TurnOffModels();
 
 		if(gameMode == GameMode.ChampionshipGame)
 		{
@@ -926,7 +926,7 @@ public class MainMenuGUI : MonoBehaviour
 			selectedUserGender = Gender.Male;
 		}
 
-		 GenderModelRotation.instance.TurnOnModels(selectedUserGender);
+		 UIPlayerModelRotation.instance.TurnOnModels(selectedUserGender);
 	}
 #endregion GenderSelectionWindow
 
@@ -1022,7 +1022,7 @@ public class MainMenuGUI : MonoBehaviour
 			GameVariables.currentUser.cup.SaveMatchScore(GameVariables.onlineMatch);
 
 
-			if(GameVariables.currentUser.cup.cupResult == FHGCup.CupResult.NotPlayable)
+			if(GameVariables.currentUser.cup.cupResult == FHGCup.CupResult.Playing)
 			{
 				UpdateCupScheduleWindow(GameVariables.currentUser.cup.curDay);
 				dayToWatch = GameVariables.currentUser.cup.curDay;
@@ -1548,7 +1548,7 @@ public class MainMenuGUI : MonoBehaviour
 	{
 		if(r == MessageBox.MessageResult.No)
 		{
-			GenderModelRotation.instance.Reset();
+			UIPlayerModelRotation.instance.Reset();
 			gender_select();
 			SwitchToWindow(genderSelectionWindow);
 		}
@@ -1563,7 +1563,7 @@ public class MainMenuGUI : MonoBehaviour
 	{
 		if(r == MessageBox.MessageResult.No)
 		{
-			GenderModelRotation.instance.Reset();
+			UIPlayerModelRotation.instance.Reset();
 			gender_select();
 			SwitchToWindow(genderSelectionWindow);
 		}
@@ -1733,7 +1733,7 @@ public class MainMenuGUI : MonoBehaviour
 			textComponent = tkTrophy_matches18.FindChild("Match" + (i+1).ToString()).GetComponent<Text>();
 			m = GameVariables.currentUser.currentTkTrophy.matches18[i];
 
-			if(m.matchResult == Match.ResultType.NotPlayable)
+			if(m.matchResult == Match.ResultType.Pending)
 			{
 				textComponent.text = string.Format("{0} vs. {1}", m.userTeam.teamTag, m.computerTeam.teamTag);
 			}
@@ -1753,7 +1753,7 @@ public class MainMenuGUI : MonoBehaviour
 			if(GameVariables.currentUser.currentTkTrophy.matches14 != null)
 			{
 				m = GameVariables.currentUser.currentTkTrophy.matches14[i];
-				if(m.matchResult == Match.ResultType.NotPlayable)
+				if(m.matchResult == Match.ResultType.Pending)
 				{
 					textComponent.text = string.Format("{0} vs. {1}", m.userTeam.teamTag, m.computerTeam.teamTag);
 				}
@@ -1780,7 +1780,7 @@ public class MainMenuGUI : MonoBehaviour
 			if(GameVariables.currentUser.currentTkTrophy.semifinalMatches != null)
 			{
 				m = GameVariables.currentUser.currentTkTrophy.semifinalMatches[i];
-				if(m.matchResult == Match.ResultType.NotPlayable)
+				if(m.matchResult == Match.ResultType.Pending)
 				{
 					textComponent.text = string.Format("{0} vs. {1}", m.userTeam.teamTag, m.computerTeam.teamTag);
 				}
@@ -1804,7 +1804,7 @@ public class MainMenuGUI : MonoBehaviour
 		if(GameVariables.currentUser.currentTkTrophy.finalMatch != null)
 		{
 			m = GameVariables.currentUser.currentTkTrophy.finalMatch[0];
-			if(m.matchResult == Match.ResultType.NotPlayable)
+			if(m.matchResult == Match.ResultType.Pending)
 			{
 				textComponent.text = string.Format("{0} vs. {1}", m.userTeam.teamTag, m.computerTeam.teamTag);
 			}
@@ -1991,7 +1991,7 @@ public class MainMenuGUI : MonoBehaviour
 		// at least 3 in the knockout stage (2 semifinals and the final).
 		Match[] ms = c.GetMatchListForDay(day);
 
-		if(c.cupStatus == FHGCup.CupStatus.GroupMatch)
+		if(c.cupStatus == FHGCup.CupStatus.GroupMathc)
 		{
 			//init group stage
 			cup_titleTxt.text = "Group Round";
@@ -2019,7 +2019,7 @@ public class MainMenuGUI : MonoBehaviour
 				country2.text = ms[i].computerTeamName;
 				flag1.sprite = FlagContainer.instance.GetFlagByName(ms[i].userTeamName);
 				flag2.sprite = FlagContainer.instance.GetFlagByName(ms[i].computerTeamName);
-				if(ms[i].matchResult == Match.ResultType.NotPlayable)
+				if(ms[i].matchResult == Match.ResultType.Pending)
 				{
 					scoreboard.text = "vs.";
 				}
@@ -2165,7 +2165,7 @@ public class MainMenuGUI : MonoBehaviour
 				country1.text = GameVariables.currentUser.currentChampionship.matches[i].userTeam.teamTag;
 				country2.text = GameVariables.currentUser.currentChampionship.matches[i].computerTeam.teamTag;
 				
-				if(GameVariables.currentUser.currentChampionship.matches[i].matchResult != Match.ResultType.NotPlayable)
+				if(GameVariables.currentUser.currentChampionship.matches[i].matchResult != Match.ResultType.Pending)
 				{
 					result.text = string.Format("{0} - {1}",
 					                            GameVariables.currentUser.currentChampionship.matches[i].userTeamScore.ToString(),
@@ -2233,10 +2233,10 @@ public class MainMenuGUI : MonoBehaviour
 		champ_scaletxt_hold.SetActive(true);
 		champ_scaletxt_champion.SetActive(true);
 
-		// Division4 has no relegation or hold labels, and Major has no play-off or promotion
+		// University has no relegation or hold labels, and Major has no play-off or promotion
 		// labels. All five are re-enabled above first, so switching leagues starts from a full
 		// set.
-		if(GameVariables.currentUser.currentLeague == LeagueType.Division4)
+		if(GameVariables.currentUser.currentLeague == LeagueType.University)
 		{
 			champ_scaletxt_relegation.SetActive(false);
 			champ_scaletxt_hold.SetActive(false);
@@ -2250,9 +2250,9 @@ public class MainMenuGUI : MonoBehaviour
 		switch(GameVariables.currentUser.currentChampionship.GetResult())
 		{
 		case Championship.ResultType.Relegation:
-			if(GameVariables.currentUser.currentLeague == LeagueType.Division4)
+			if(GameVariables.currentUser.currentLeague == LeagueType.University)
 			{
-				// In Division4, alpha 0 hides the status icon while keeping its sprite.
+				// In University, alpha 0 hides the status icon while keeping its sprite.
 				champ_classemenrStatus.color = new Color(1f, 1f, 1f, 0f);
 				// The points needed are the threshold minus earned points: 12 for play-off, 8 to
 				// hold the division, 15 for promotion or champion. For example, 5 earned points
@@ -2272,7 +2272,7 @@ public class MainMenuGUI : MonoBehaviour
 			break;
 		case Championship.ResultType.Standby:
 			champ_classemenrStatus.sprite = champ_standby;
-			if(GameVariables.currentUser.currentLeague == LeagueType.Division4)
+			if(GameVariables.currentUser.currentLeague == LeagueType.University)
 			{
 				champ_classemenrStatus.color = new Color(1f, 1f, 1f, 0f);
 			}

@@ -140,7 +140,7 @@ public class PlayerModelStyle : MonoBehaviour
 			return;
 		}
 		// flag true selects kit 1, false kit 2. The user team wears kit 1 at home and kit 2 away.
-		bool flag = GameVariables.onlineMatch.matchLocation == GameVariables.MatchLocation.Home;
+		bool flag = GameVariables.onlineMatch.matchLocation == Match.MatchLocation.Home;
 		if (!isUserTm)
 		{
 			// The computer team takes the opposite kit, but flips back when that kit's colour

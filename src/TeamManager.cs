@@ -155,7 +155,7 @@ public class TeamManager : MonoBehaviour {
 		{
 			// The computer side wears the opposite keeper kit to the user, so the two keepers
 			// never share a texture.
-			bool isHomeJersey = ((GameVariables.onlineMatch.matchLocation == MatchLocation.Home) ? true : false);
+			bool isHomeJersey = ((GameVariables.onlineMatch.matchLocation == Match.MatchLocation.Home) ? true : false);
 			if(isUserTeam == false)
 				isHomeJersey = !isHomeJersey;
 			GameObject keeperPart = keeper.FindChild("polySurface3").gameObject;

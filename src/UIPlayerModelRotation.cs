@@ -59,7 +59,7 @@ public class UIPlayerModelRotation : MonoBehaviour {
 		pans2.GetComponent<Renderer>().materials[1].mainTexture = (isHomeDress ? data.GK1 : data.GK2);
 	}
 
-	private void TurnOnModels(Gender gender)
+	public void TurnOnModels(Gender gender)
 	{
 		StartCoroutine(ModelOn(gender));
 	}
