@@ -1,0 +1,106 @@
+// Stands in for UnityEngine.Input, Touch, TouchPhase and KeyCode. The state is set by the start and the tests
+// through PressKey, SetAxis, SetMouse, SetTouch and ReleaseTouch (the stand-in's own control surface).
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public struct Touch
+	{
+		public int fingerId { get; internal set; }
+		public Vector2 position { get; internal set; }
+		public Vector2 deltaPosition { get; internal set; }
+		public TouchPhase phase { get; internal set; }
+		public int tapCount => 1;
+	}
+
+	public static class Input
+	{
+		static HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+		static Dictionary<string, float> axes = new Dictionary<string, float>();
+		static Vector3 mouse, mouseSet;
+		static bool mouseHeld, mouseHeldSet, mouseWasHeld;
+		// Finger id -> (position wanted, released); touches = this frame's touches.
+		static Dictionary<int, (Vector2 pos, bool released)> fingers = new Dictionary<int, (Vector2, bool)>();
+		static List<Touch> touches = new List<Touch>();
+
+		public static void PressKey(KeyCode k) => pressed.Add(k);
+		public static void SetAxis(string name, float v) => axes[name] = v;
+		public static void SetMouse(Vector3 pos, bool held) { mouseSet = pos; mouseHeldSet = held; }
+		public static void SetTouch(int fingerId, Vector2 pos) => fingers[fingerId] = (pos, false);
+		public static void ReleaseTouch(int fingerId) { if (fingers.ContainsKey(fingerId)) fingers[fingerId] = (fingers[fingerId].pos, true); }
+
+		internal static void Reset()
+		{
+			pressed.Clear(); down.Clear(); axes.Clear(); fingers.Clear(); touches.Clear();
+			mouse = mouseSet = Vector3.zero; mouseHeld = mouseHeldSet = mouseWasHeld = false;
+		}
+
+		internal static void BeginFrame()
+		{
+			down = pressed; pressed = new HashSet<KeyCode>();
+			mouseWasHeld = mouseHeld; mouseHeld = mouseHeldSet; mouse = mouseSet;
+			var last = touches.ToDictionary(t => t.fingerId);
+			touches = new List<Touch>();
+			foreach (var f in fingers.OrderBy(p => p.Key).ToArray())
+			{
+				bool had = last.TryGetValue(f.Key, out var prev) && prev.phase != TouchPhase.Ended;
+				if (f.Value.released)
+				{
+					fingers.Remove(f.Key);
+					if (!had) continue;
+				}
+				var d = had ? f.Value.pos - prev.position : Vector2.zero;
+				var phase = f.Value.released ? TouchPhase.Ended : !had ? TouchPhase.Began : d.sqrMagnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary;
+				touches.Add(new Touch { fingerId = f.Key, position = f.Value.pos, deltaPosition = d, phase = phase });
+			}
+		}
+
+		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
+		public static bool GetKey(KeyCode k) => down.Contains(k);
+		public static bool GetKeyUp(KeyCode k) => false;
+		public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0;
+		public static float GetAxisRaw(string name) => GetAxis(name);
+		public static Vector3 mousePosition => mouse;
+		public static bool GetMouseButton(int b) => b == 0 && mouseHeld;
+		public static bool GetMouseButtonDown(int b) => b == 0 && mouseHeld && !mouseWasHeld;
+		public static bool GetMouseButtonUp(int b) => b == 0 && !mouseHeld && mouseWasHeld;
+		public static int touchCount => touches.Count;
+		public static Touch GetTouch(int i) => touches[i];
+		public static Touch[] touchesArray => touches.ToArray();
+		public static bool multiTouchEnabled = true;
+
+		// OnMouseOver / OnMouseDrag for colliders under the mouse (the camera's ray against their bounds).
+		static List<MonoBehaviour> dragging = new List<MonoBehaviour>();
+		internal static void MouseMessages()
+		{
+			if (!mouseHeld) dragging.Clear();
+			var cam = Camera.main;
+			if (cam == null) return;
+			var ray = cam.ScreenPointToRay(mouse);
+			Collider best = null; float bestD = float.MaxValue;
+			foreach (var c in Physics.Colliders())
+				if (c.bounds.IntersectRay(ray, out float dist) && dist < bestD) { best = c; bestD = dist; }
+			foreach (var mb in best != null ? best.GetComponents<MonoBehaviour>() : new MonoBehaviour[0])
+			{
+				if (!mb.isActiveAndEnabled) continue;
+				Engine.Call(mb, "OnMouseOver");
+				if (GetMouseButtonDown(0)) dragging.Add(mb);
+			}
+			foreach (var mb in dragging.ToArray()) if (mb) Engine.Call(mb, "OnMouseDrag");
+		}
+	}
+
+	public enum KeyCode
+	{
+		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
+		KeypadPeriod, KeypadDivide, KeypadMultiply, KeypadMinus, KeypadPlus, KeypadEnter,
+		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+		LeftShift = 304, LeftControl = 306, Mouse0 = 323
+	}
+}

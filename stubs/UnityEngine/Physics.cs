@@ -1,0 +1,241 @@
+// Stands in for Unity's physics, plainly: Rigidbody under gravity and forces on the ground plane y = 0, colliders
+// that overlap by their world bounds and send the trigger and collision messages, CharacterController.Move,
+// Physics.SphereCast (finds nothing), Bounds and Ray.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public float mass = 1, drag, angularDrag = 0.05f;
+		public bool isKinematic, useGravity = true;
+		internal Vector3 force;
+		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
+		{
+			switch (mode)
+			{
+				case ForceMode.Force: force += f / mass; break;
+				case ForceMode.Acceleration: force += f; break;
+				case ForceMode.Impulse: velocity += f / mass; break;
+				default: velocity += f; break;
+			}
+		}
+		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
+		public Vector3 position { get => transform.position; set => transform.position = value; }
+		public void MovePosition(Vector3 p) => transform.position = p;
+		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
+	}
+
+	public abstract class Collider : Component
+	{
+		public bool isTrigger, enabled = true;
+		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+		internal abstract Vector3 Extents { get; }
+		internal virtual Vector3 Center => Vector3.zero;
+		// World axis-aligned bounds of the (possibly rotated and scaled) shape.
+		public Bounds bounds
+		{
+			get
+			{
+				var t = transform; Vector3 e = Vector3.Scale(Extents, Abs(t.lossyScale));
+				Quaternion q = t.rotation;
+				Vector3 ax = Abs(q * new Vector3(e.x, 0, 0)), ay = Abs(q * new Vector3(0, e.y, 0)), az = Abs(q * new Vector3(0, 0, e.z));
+				return new Bounds(t.TransformPoint(Center), (ax + ay + az) * 2);
+			}
+		}
+		static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center, size = Vector3.one;
+		internal override Vector3 Extents => size / 2;
+		internal override Vector3 Center => center;
+	}
+	public class SphereCollider : Collider
+	{
+		public Vector3 center; public float radius = 0.5f;
+		internal override Vector3 Extents => Vector3.one * radius;
+		internal override Vector3 Center => center;
+	}
+	public class CapsuleCollider : Collider
+	{
+		public Vector3 center; public float radius = 0.5f, height = 2; public int direction = 1;
+		internal override Vector3 Extents { get { var e = Vector3.one * radius; e[direction] = Math.Max(radius, height / 2); return e; } }
+		internal override Vector3 Center => center;
+	}
+	public class MeshCollider : Collider
+	{
+		internal override Vector3 Extents => Vector3.one * 0.5f;
+	}
+	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+	public class CharacterController : Collider
+	{
+		public Vector3 center = new Vector3(0, 1, 0); public float radius = 0.5f, height = 2;
+		internal override Vector3 Extents => new Vector3(radius, Math.Max(radius, height / 2), radius);
+		internal override Vector3 Center => center;
+		public Vector3 velocity { get; private set; }
+		public bool isGrounded => true;
+		public CollisionFlags Move(Vector3 motion)
+		{
+			transform.position += motion;
+			velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
+			return CollisionFlags.Below;
+		}
+		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return true; }
+	}
+
+	public struct ContactPoint { public Vector3 point, normal; }
+
+	public class Collision
+	{
+		public Collider collider { get; internal set; }
+		public Rigidbody rigidbody => collider.attachedRigidbody;
+		public GameObject gameObject => collider.gameObject;
+		public Transform transform => collider.transform;
+		public Vector3 relativeVelocity { get; internal set; }
+		public ContactPoint[] contacts { get; internal set; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform => collider?.transform;
+		public Rigidbody rigidbody => collider?.attachedRigidbody;
+	}
+
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Vector3 GetPoint(float d) => origin + direction * d;
+	}
+
+	public struct Bounds
+	{
+		public Vector3 center, extents;
+		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size / 2; }
+		public Vector3 size { get => extents * 2; set => extents = value / 2; }
+		public Vector3 min => center - extents;
+		public Vector3 max => center + extents;
+		public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
+		public bool Intersects(Bounds b) => min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
+		public bool IntersectRay(Ray r, out float distance)
+		{
+			float t0 = 0, t1 = float.MaxValue;
+			for (int i = 0; i < 3; i++)
+			{
+				float o = r.origin[i], d = r.direction[i], lo = min[i], hi = max[i];
+				if (Math.Abs(d) < 1e-8f) { if (o < lo || o > hi) { distance = 0; return false; } continue; }
+				float a = (lo - o) / d, b = (hi - o) / d;
+				if (a > b) (a, b) = (b, a);
+				t0 = Math.Max(t0, a); t1 = Math.Min(t1, b);
+				if (t0 > t1) { distance = 0; return false; }
+			}
+			distance = t0;
+			return true;
+		}
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		// Fraction of ground speed lost per second while rolling, and the share of a fall's speed kept on a bounce.
+		const float RollingLoss = 0.3f, Bounce = 0.3f;
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
+		{
+			hit = default;
+			return false;
+		}
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
+		{
+			hit = default;
+			return false;
+		}
+
+		internal static IEnumerable<Collider> Colliders() =>
+			Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed);
+
+		internal static void Step(float dt)
+		{
+			foreach (var g in Engine.objects.ToArray())
+			{
+				if (g.destroyed || !g.activeInHierarchy) continue;
+				var rb = g.GetComponent<Rigidbody>();
+				if (rb == null) continue;
+				if (rb.isKinematic) { rb.force = Vector3.zero; continue; }
+				if (rb.useGravity) rb.velocity += gravity * dt;
+				rb.velocity += rb.force * dt;
+				rb.force = Vector3.zero;
+				rb.velocity *= Math.Max(0, 1 - rb.drag * dt);
+				g.transform.position += rb.velocity * dt;
+				var col = g.GetComponent<Collider>();
+				float bottom = col != null && !col.isTrigger ? col.bounds.min.y : g.transform.position.y;
+				if (bottom < 0)
+				{
+					g.transform.position += new Vector3(0, -bottom, 0);
+					var v = rb.velocity;
+					v.y = v.y < -1 ? -v.y * Bounce : 0;
+					float keep = Math.Max(0, 1 - RollingLoss * dt);
+					v.x *= keep; v.z *= keep;
+					rb.velocity = v;
+				}
+			}
+			Contacts();
+		}
+
+		// Every collider that moves (on a Rigidbody or a CharacterController) against every other collider.
+		static void Contacts()
+		{
+			var all = Colliders().ToArray();
+			var now = new HashSet<(Collider, Collider)>();
+			var bounds = all.ToDictionary(c => c, c => c.bounds);
+			foreach (var a in all)
+			{
+				if (!(a is CharacterController) && a.attachedRigidbody == null) continue;
+				foreach (var b in all)
+				{
+					if (a == b || a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
+					bool bMoves = b is CharacterController || b.attachedRigidbody != null;
+					if (bMoves && b.GetInstanceID() < a.GetInstanceID()) continue;
+					if (bounds[a].Intersects(bounds[b])) now.Add((a, b));
+				}
+			}
+			foreach (var p in now) Send(p.Item1, p.Item2, touching.Contains(p) ? "Stay" : "Enter");
+			foreach (var p in touching) if (!now.Contains(p) && !p.Item1.destroyed && !p.Item2.destroyed) Send(p.Item1, p.Item2, "Exit");
+			touching = now;
+		}
+
+		static void Send(Collider a, Collider b, string phase)
+		{
+			if (a.destroyed || b.destroyed) return;
+			if (a.isTrigger || b.isTrigger)
+			{
+				Message(a.gameObject, "OnTrigger" + phase, b);
+				Message(b.gameObject, "OnTrigger" + phase, a);
+			}
+			else
+			{
+				Vector3 va = a.attachedRigidbody?.velocity ?? Vector3.zero, vb = b.attachedRigidbody?.velocity ?? Vector3.zero;
+				Vector3 point = (a.bounds.center + b.bounds.center) / 2;
+				Message(a.gameObject, "OnCollision" + phase, new Collision { collider = b, relativeVelocity = vb - va, contacts = new[] { new ContactPoint { point = point, normal = (a.bounds.center - b.bounds.center).normalized } } });
+				Message(b.gameObject, "OnCollision" + phase, new Collision { collider = a, relativeVelocity = va - vb, contacts = new[] { new ContactPoint { point = point, normal = (b.bounds.center - a.bounds.center).normalized } } });
+			}
+		}
+
+		static void Message(GameObject g, string method, object arg)
+		{
+			if (g.destroyed || !g.activeInHierarchy) return;
+			foreach (var mb in g.GetComponents<MonoBehaviour>()) Engine.Call(mb, method, arg);
+		}
+	}
+}

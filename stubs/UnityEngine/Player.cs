@@ -1,0 +1,125 @@
+// Stands in for the player's services: Time, Application, Screen, Debug, PlayerPrefs, and
+// UnityEngine.SceneManagement.SceneManager.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float deltaTime { get; internal set; }
+		public static float fixedDeltaTime = 0.02f;
+		public static float time => (float)Engine.time;
+		public static float unscaledTime => (float)Engine.unscaledTime;
+		public static float unscaledDeltaTime => Engine.FrameTime;
+		public static float realtimeSinceStartup => (float)Engine.unscaledTime;
+		public static float timeSinceLevelLoad => (float)Engine.time;
+		public static int frameCount => Engine.frame;
+		public static float timeScale = 1;
+	}
+
+	public enum RuntimePlatform { LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
+
+	public static class Application
+	{
+		static string dataPath = Path.Combine(Path.GetTempPath(), "unity-data");
+		// Settable here: the start and the tests choose the folder.
+		public static string persistentDataPath
+		{
+			get => dataPath;
+			set { dataPath = value; PlayerPrefs.cache = null; }
+		}
+		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		public static bool isPlaying => true;
+		public static string loadedLevelName => Engine.CurrentScene;
+		public static void LoadLevel(string name) => Engine.RequestLoad(name, null);
+		public static AsyncOperation LoadLevelAsync(string name) { var op = new AsyncOperation(); Engine.RequestLoad(name, op); return op; }
+		public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
+		public static void Quit()
+		{
+			foreach (var g in Engine.AllObjects())
+				foreach (var c in g.components.ToArray())
+					if (c is MonoBehaviour mb && !mb.destroyed && g.activeInHierarchy) Engine.Call(mb, "OnApplicationQuit");
+			PlayerPrefs.Save();
+			Engine.QuitRequested = true;
+		}
+	}
+
+	public static class Screen
+	{
+		public static int width => 1280;
+		public static int height => 720;
+		public static float dpi => 96;
+	}
+
+	public static class Debug
+	{
+		static void Write(string level, object message) =>
+			Console.WriteLine(level + ": " + (message?.ToString() ?? "Null").Replace("\r", "").Replace("\n", " | "));
+		public static void Log(object message) => Write("Log", message);
+		public static void Log(object message, Object context) => Write("Log", message);
+		public static void LogWarning(object message) => Write("Warning", message);
+		public static void LogError(object message) => Write("Error", message);
+		public static void LogError(object message, Object context) => Write("Error", message);
+		public static void DrawLine(Vector3 a, Vector3 b) { }
+		public static void DrawLine(Vector3 a, Vector3 b, Color c, float duration = 0) { }
+		public static void DrawRay(Vector3 a, Vector3 d) { }
+		public static void DrawRay(Vector3 a, Vector3 d, Color c, float duration = 0) { }
+	}
+
+	// Kept in PlayerPrefs.txt under persistentDataPath, one "key<TAB>type<TAB>value" a line, written on every change.
+	public static class PlayerPrefs
+	{
+		internal static Dictionary<string, object> cache;
+		static string File => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+		static Dictionary<string, object> Prefs
+		{
+			get
+			{
+				if (cache != null) return cache;
+				cache = new Dictionary<string, object>();
+				if (System.IO.File.Exists(File))
+					foreach (var line in System.IO.File.ReadAllLines(File))
+					{
+						var p = line.Split('\t', 3);
+						if (p.Length < 3) continue;
+						cache[p[0]] = p[1] == "int" ? int.Parse(p[2]) : p[1] == "float" ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : (object)p[2].Replace("\\n", "\n");
+					}
+				return cache;
+			}
+		}
+		static void Set(string key, object v) { Prefs[key] = v; Save(); }
+		public static void Save()
+		{
+			if (cache == null) return;
+			Directory.CreateDirectory(Application.persistentDataPath);
+			System.IO.File.WriteAllLines(File, cache.Select(p => p.Key + "\t" + (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t" +
+				(p.Value is float f ? f.ToString(System.Globalization.CultureInfo.InvariantCulture) : p.Value.ToString().Replace("\n", "\\n"))));
+		}
+		public static int GetInt(string key, int def = 0) => Prefs.TryGetValue(key, out var v) && v is int i ? i : def;
+		public static float GetFloat(string key, float def = 0) => Prefs.TryGetValue(key, out var v) && v is float f ? f : def;
+		public static string GetString(string key, string def = "") => Prefs.TryGetValue(key, out var v) && v is string s ? s : def;
+		public static void SetInt(string key, int v) => Set(key, v);
+		public static void SetFloat(string key, float v) => Set(key, v);
+		public static void SetString(string key, string v) => Set(key, v);
+		public static bool HasKey(string key) => Prefs.ContainsKey(key);
+		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
+	}
+}
+
+namespace UnityEngine.SceneManagement
+{
+	public struct Scene
+	{
+		public string name;
+	}
+
+	public static class SceneManager
+	{
+		public static void LoadScene(string name) => Engine.RequestLoad(name, null);
+		public static AsyncOperation LoadSceneAsync(string name) => Application.LoadLevelAsync(name);
+		public static Scene GetActiveScene() => new Scene { name = Engine.CurrentScene };
+	}
+}
