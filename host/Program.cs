@@ -122,7 +122,8 @@ static class Program
 			}
 		}
 		var box = Fenrinex.MessageBox.instance;
-		if (box != null && box._message != null && box._message.gameObject.activeInHierarchy)
+		var panel = box != null ? box.transform.Find("Panel") : null;
+		if (panel != null && panel.gameObject.activeInHierarchy)
 		{
 			var buttons = new[] { box.yes, box.no, box.ok }.Where(x => x != null && x.gameObject.activeInHierarchy).Select(x => x.name);
 			Console.WriteLine("== message box: " + box._title.text + ": " + box._message.text + " [" + string.Join(", ", buttons) + "]");
@@ -141,8 +142,8 @@ static class Program
 		var g = t.gameObject;
 		if (!g.activeInHierarchy) return;
 		string Label() => string.Join(" ", g.GetComponentsInChildren<Text>().Where(x => x.enabled && x.text != "").Select(x => Quote(x.text)));
-		if (g.GetComponent<Button>() is Button b && b.enabled) { lines.Add("button " + g.name + (b.interactable ? "" : " (off)") + " " + Label()); return; }
-		if (g.GetComponent<Toggle>() is Toggle tg && tg.enabled) { lines.Add("toggle " + g.name + (tg.isOn ? " [x] " : " [ ] ") + Label()); return; }
+		if (g.GetComponent<Button>() is Button b && b.enabled) { lines.Add(("button " + g.name + (b.interactable ? "" : " (off)") + " " + Label()).TrimEnd()); return; }
+		if (g.GetComponent<Toggle>() is Toggle tg && tg.enabled) { lines.Add(("toggle " + g.name + (tg.isOn ? " [x] " : " [ ] ") + Label()).TrimEnd()); return; }
 		if (g.GetComponent<InputField>() is InputField f && f.enabled) { lines.Add("input " + g.name + " = " + Quote(f.text)); return; }
 		if (g.GetComponent<Text>() is Text x && x.enabled && x.text != "") lines.Add(Quote(x.text));
 		if (descend) foreach (Transform c in t) Collect(c, lines, true);

@@ -47,6 +47,7 @@ namespace UnityEngine
 			QuitRequested = false; CurrentScene = "";
 			Time.timeScale = 1; Time.deltaTime = 0;
 			Input.Reset();
+			Physics.touching.Clear();
 			PlayerPrefs.cache = null;
 			Camera.current = null;
 		}

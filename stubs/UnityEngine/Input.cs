@@ -21,21 +21,22 @@ namespace UnityEngine
 		static HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		static Vector3 mouse, mouseSet;
-		static bool mouseHeld, mouseHeldSet, mouseWasHeld;
+		static bool mouseHeld, mouseHeldSet, mouseWasHeld, mouseUsed;
 		// Finger id -> (position wanted, released); touches = this frame's touches.
 		static Dictionary<int, (Vector2 pos, bool released)> fingers = new Dictionary<int, (Vector2, bool)>();
 		static List<Touch> touches = new List<Touch>();
 
 		public static void PressKey(KeyCode k) => pressed.Add(k);
 		public static void SetAxis(string name, float v) => axes[name] = v;
-		public static void SetMouse(Vector3 pos, bool held) { mouseSet = pos; mouseHeldSet = held; }
+		public static void SetMouse(Vector3 pos, bool held) { mouseSet = pos; mouseHeldSet = held; mouseUsed = true; }
 		public static void SetTouch(int fingerId, Vector2 pos) => fingers[fingerId] = (pos, false);
 		public static void ReleaseTouch(int fingerId) { if (fingers.ContainsKey(fingerId)) fingers[fingerId] = (fingers[fingerId].pos, true); }
 
 		internal static void Reset()
 		{
 			pressed.Clear(); down.Clear(); axes.Clear(); fingers.Clear(); touches.Clear();
-			mouse = mouseSet = Vector3.zero; mouseHeld = mouseHeldSet = mouseWasHeld = false;
+			mouse = mouseSet = Vector3.zero; mouseHeld = mouseHeldSet = mouseWasHeld = mouseUsed = false;
+			dragging.Clear();
 		}
 
 		internal static void BeginFrame()
@@ -77,6 +78,7 @@ namespace UnityEngine
 		internal static void MouseMessages()
 		{
 			if (!mouseHeld) dragging.Clear();
+			if (!mouseUsed) return;
 			var cam = Camera.main;
 			if (cam == null) return;
 			var ray = cam.ScreenPointToRay(mouse);

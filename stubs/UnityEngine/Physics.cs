@@ -149,7 +149,7 @@ namespace UnityEngine
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		// Fraction of ground speed lost per second while rolling, and the share of a fall's speed kept on a bounce.
 		const float RollingLoss = 0.3f, Bounce = 0.3f;
-		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
 		{
