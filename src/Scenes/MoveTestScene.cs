@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class MoveTestScene
+{
+	public static void Build()
+	{
+		Layout.Add<moveTest>("moveTest");
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class WCTestScene
+{
+	public static void Build()
+	{
+		Layout.Add<WCTest>("WCTest");
+	}
+}
