@@ -14,6 +14,7 @@ public class Championship
     // if player loses his league, then relegation is not occured
     bool RelegationOccured = true;
     
+    [System.Xml.Serialization.XmlType("ChampionshipResultType")]
     public enum ResultType
     {
         Relegation, Standby, Playoff, Promotion, Champion

@@ -160,6 +160,7 @@ public class Pool
 				wcteam.goalAgainst
 			}) + "\n";
 		}
+		Debug.Log(text);
 	}
 
 	public override string ToString()

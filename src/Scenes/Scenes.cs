@@ -7,5 +7,20 @@ public static class Scenes {
 
 	public static void RegisterAll() {
 		// One line per scene: Engine.RegisterScene("Name", NameScene.Build);
+		Engine.RegisterScene("WCTest", WCTestScene.Build);
+		Engine.RegisterScene("TkTrophyTest", TkTrophyTestScene.Build);
+		Engine.RegisterScene("ChampionshipTest", ChampionshipTestScene.Build);
+		Engine.RegisterScene("XMLTest", XMLTestScene.Build);
+		Engine.RegisterScene("GridBuilder", GridBuilderScene.Build);
+		Engine.RegisterScene("TimeTest", TimeTestScene.Build);
+		Engine.RegisterScene("ButtonTesting", ButtonTestingScene.Build);
+		Engine.RegisterScene("moveTest", MoveTestScene.Build);
+		Engine.RegisterScene("HoTweenTest", HoTweenTestScene.Build);
+		Engine.RegisterScene("HoTweenGUI", HoTweenGUIScene.Build);
+		Engine.RegisterScene("FBTest", FBTestScene.Build);
+		Engine.RegisterScene("AssertainTest", AssertainTestScene.Build);
+		Engine.RegisterScene("UserErrorFinding", UserErrorFindingScene.Build);
+		Engine.RegisterScene("GraphValueTesting", GraphValueTestingScene.Build);
+		Engine.RegisterScene("HockeyPosTest", HockeyPosTestScene.Build);
 	}
 }
