@@ -1,0 +1,82 @@
+// The tests' shared helper: a fresh engine and data folder per test, the content server, and the few moves a player makes.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Game : IDisposable
+{
+	// The content server (stubs/ContentServer) runs once, in-process, on a free loopback port, answering from Content.
+	protected static readonly string Content = Directory.CreateTempSubdirectory("fh-content").FullName;
+	protected readonly string Data = Directory.CreateTempSubdirectory("fh-data").FullName;
+	readonly StringWriter log = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	static Game()
+	{
+		var probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		var main = System.Reflection.Assembly.Load("ContentServer").EntryPoint;
+		new Thread(() => main.Invoke(null, new object[] { new[] { port.ToString(), Content } })) { IsBackground = true }.Start();
+		HttpClient.DefaultProxy = new WebProxy("http://" + IPAddress.Loopback + ":" + port);
+		Directory.CreateDirectory(Path.Combine(Content, "ingame"));
+		Scenes.RegisterAll();
+	}
+
+	protected Game()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = GameConstants.persistentDataPath = Data;
+		GameVariables.allUsers = null; GameVariables.currentUser = null; GameVariables.onlineMatch = null;
+		UnityEngine.Random.InitState(7);
+		Console.SetOut(log);
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Console.SetOut(console);
+		Directory.Delete(Data, true);
+	}
+
+	protected string Log => log.ToString();
+
+	protected static void Load(string scene, float seconds = 0.5f)
+	{
+		Application.LoadLevel(scene);
+		Engine.Run(seconds);
+	}
+
+	protected static T Find<T>(string name) where T : Component =>
+		Engine.AllObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null)
+		?? throw new Xunit.Sdk.XunitException("no active " + typeof(T).Name + " " + name);
+
+	// Clicks a button by its object's name and lets a few frames run.
+	protected static void Click(string name, float seconds = 0.1f)
+	{
+		Find<Button>(name).Press();
+		Engine.Run(seconds);
+	}
+
+	protected static string Text(string name) => Find<Text>(name).text;
+
+	// Every visible text on the screen, one a line.
+	protected static string Screen() => string.Join("\n", Engine.AllObjects().Where(g => g.activeInHierarchy)
+		.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != "").Select(t => t.text));
+
+	protected string Saved(string file) => File.ReadAllText(Path.Combine(Data, file));
+
+	// The team tables and an empty profile list, as the launch leaves them.
+	protected static void Tables() => GameVariables.InitializeVariables();
+
+	protected static Team TeamOf(LeagueType league, int i = 0, Gender g = Gender.Male) => League.GetLeague(league, g).leagueTeams[i];
+}
