@@ -79,9 +79,11 @@ public class Tournaments : Game
 			mine.userTeamScore = 9; mine.matchResult = Match.ResultType.Won;
 			pool.InputScore(mine);
 			Assert.Same(mine, pool.poolMatches[day * 3 - 3 + System.Array.IndexOf(ms, mine)]);
+			Assert.Equal((9, Match.ResultType.Won), (mine.userTeamScore, mine.matchResult));
 			Assert.All(ms.Where(m => m != mine), m => Assert.Equal(Match.ResultType.BotTeams, m.matchResult));
 		}
 		Assert.All(pool.poolTeams, t => Assert.Equal(5, t.matchPlayed));
+		Assert.Equal((15, 45), pool.poolTeams.Where(t => t.refTeamName == teams[0].teamName).Select(t => (t.points, t.goalFor)).Single());
 		Assert.Equal(pool.poolMatches.Sum(m => m.userTeamScore + m.computerTeamScore), pool.poolTeams.Sum(t => t.goalFor));
 		Assert.Equal(teams[0].teamName, pool.GetBestTwoTeams(Gender.Male)[0].teamName);
 	}
@@ -100,6 +102,7 @@ public class Tournaments : Game
 			new int[0][] };
 		for (int i = 0; i < 6; i++)
 			foreach (var g in games[i]) pool.poolTeams[i].UpdateData(g[0], g[1]);
+		Assert.Equal(new[] { 3, 4, 3, 3, 1, 0 }, pool.poolTeams.Select(t => t.points));
 		var best = pool.GetBestTwoTeams(Gender.Male);
 		Assert.Equal(new[] { 1, 0, 3, 2, 4, 5 }.Select(i => teams[i].teamName), pool.poolTeams.Reverse().Select(t => t.refTeamName));
 		Assert.Equal(new[] { teams[1], teams[0] }, best);
@@ -114,6 +117,7 @@ public class Tournaments : Game
 	[InlineData(3)]
 	public void Cup(int lose)
 	{
+		UnityEngine.Random.InitState(lose * 5);
 		var user = TeamOf(LeagueType.Minor);
 		var cup = new FHGCup(user, Gender.Male);
 		Assert.Equal(12, cup.poolCollection.SelectMany(p => p.poolTeams).Select(t => t.refTeamName).Distinct().Count());
