@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 
 namespace UnityEngine
@@ -65,19 +66,19 @@ namespace UnityEngine
 			for (fixedTime += dt; fixedTime >= Time.fixedDeltaTime - 1e-5f; fixedTime -= Time.fixedDeltaTime)
 			{
 				Time.deltaTime = Time.fixedDeltaTime;
-				ForScripts("FixedUpdate");
+				ForScripts(0);
 				Physics.Step(Time.fixedDeltaTime);
 			}
 			Time.deltaTime = dt;
 			RunStarts();
-			ForScripts("Update");
+			ForScripts(1);
 			RunTimers();
 			foreach (var c in coroutines.ToArray())
 				if (!c.done && c.stepFrame < frame && c.Ready()) Step(c);
 			foreach (var mb in scripts.ToArray())
-				if (Live(mb) && mb.started && mb.GetComponent<Animator>() != null) Call(mb, "OnAnimatorIK", 0);
-			ForScripts("LateUpdate");
-			ForScripts("OnGUI");
+				if (mb.loop[2] != null && mb.started && Live(mb) && mb.GetComponent<Animator>() != null) Call(mb, mb.loop[2], 0);
+			ForScripts(3);
+			ForScripts(4);
 			foreach (var c in coroutines.ToArray())
 				if (!c.done && c.wait is WaitForEndOfFrame) Step(c);
 			Input.MouseMessages();
@@ -95,39 +96,61 @@ namespace UnityEngine
 				if (!mb.started && mb.awoken && Live(mb)) { mb.started = true; Call(mb, "Start"); }
 		}
 
-		static void ForScripts(string method)
+		static readonly string[] loopNames = { "FixedUpdate", "Update", "OnAnimatorIK", "LateUpdate", "OnGUI" };
+		static Dictionary<Type, Message[]> loops = new Dictionary<Type, Message[]>();
+
+		static void ForScripts(int slot)
 		{
 			foreach (var mb in scripts.ToArray())
-				if (mb.started && Live(mb)) Call(mb, method);
+				if (mb.started && mb.loop[slot] != null && Live(mb)) Call(mb, mb.loop[slot], null);
 		}
 
 		// ---- messages ----
-		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-		internal static MethodInfo FindMethod(Type t, string name)
+		internal sealed class Message
 		{
-			if (methods.TryGetValue((t, name), out var m)) return m;
+			internal Type arg;
+			internal Func<object, object, object> call;
+		}
+		static Dictionary<(Type, string), Message> methods = new Dictionary<(Type, string), Message>();
+
+		// A script's method by name (any access, at most one parameter), compiled once into a fast call.
+		internal static Message FindMethod(Type t, string name)
+		{
+			if (methods.TryGetValue((t, name), out var msg)) return msg;
+			MethodInfo m = null;
 			for (var x = t; x != null && m == null; x = x.BaseType)
 				m = x.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.Where(i => i.Name == name && i.GetParameters().Length <= 1).OrderBy(i => i.GetParameters().Length).FirstOrDefault();
-			return methods[(t, name)] = m;
+					.Where(i => i.Name == name && i.GetParameters().Length <= 1 && !i.ContainsGenericParameters).OrderBy(i => i.GetParameters().Length).FirstOrDefault();
+			if (m != null)
+			{
+				var ps = m.GetParameters();
+				var inst = Expression.Parameter(typeof(object)); var arg = Expression.Parameter(typeof(object));
+				Expression call = Expression.Call(Expression.Convert(inst, m.DeclaringType), m,
+					ps.Select(p => (Expression)Expression.Convert(arg, p.ParameterType)));
+				call = m.ReturnType == typeof(void) ? Expression.Block(call, Expression.Constant(null)) : Expression.Convert(call, typeof(object));
+				msg = new Message { arg = ps.Length == 1 ? ps[0].ParameterType : null, call = Expression.Lambda<Func<object, object, object>>(call, inst, arg).Compile() };
+			}
+			return methods[(t, name)] = msg;
 		}
 
 		// Calls a script's message method if it has one; an IEnumerator result runs as a coroutine.
 		internal static void Call(MonoBehaviour mb, string method, object arg = null)
 		{
 			var m = FindMethod(mb.GetType(), method);
-			if (m == null) return;
-			try
-			{
-				var ps = m.GetParameters();
-				object r = m.Invoke(mb, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
-				if (r is IEnumerator e) StartCoroutine(mb, e, null);
-			}
-			catch (TargetInvocationException ex) { LogException(ex.InnerException); }
+			if (m != null) Call(mb, m, arg);
+		}
+
+		static void Call(MonoBehaviour mb, Message m, object arg)
+		{
+			object r;
+			try { r = m.call(mb, m.arg == null ? null : arg ?? (m.arg.IsValueType ? Activator.CreateInstance(m.arg) : null)); }
+			catch (Exception ex) { LogException(ex); return; }
+			if (r is IEnumerator e) StartCoroutine(mb, e, null);
 		}
 
 		internal static void LogException(Exception ex)
 		{
+			if (ex is TargetInvocationException && ex.InnerException != null) ex = ex.InnerException;
 			var frame = ex.StackTrace?.Split('\n').FirstOrDefault()?.Trim();
 			Debug.LogError(ex.GetType().Name + ": " + ex.Message + (frame != null ? " " + frame : ""));
 		}
@@ -136,6 +159,7 @@ namespace UnityEngine
 		internal static void Added(MonoBehaviour mb)
 		{
 			mb.order = ++scriptCount;
+			if (!loops.TryGetValue(mb.GetType(), out mb.loop)) loops[mb.GetType()] = mb.loop = loopNames.Select(n => FindMethod(mb.GetType(), n)).ToArray();
 			scripts.Add(mb);
 			if (building) deferred.Add(mb);
 			else if (mb.go.activeInHierarchy) Wake(mb);

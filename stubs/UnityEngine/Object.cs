@@ -93,14 +93,14 @@ namespace UnityEngine
 	{
 		internal bool awoken, started, enableCalled;
 		internal int order;
+		internal Engine.Message[] loop;
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 		public Coroutine StartCoroutine(string method, object value = null)
 		{
 			var m = Engine.FindMethod(GetType(), method);
 			if (m == null) { Debug.LogError("Coroutine '" + method + "' couldn't be started!"); return null; }
-			var r = m.GetParameters().Length == 1 ? m.Invoke(this, new[] { value }) : m.Invoke(this, null);
-			return Engine.StartCoroutine(this, r as IEnumerator, method);
+			return Engine.StartCoroutine(this, m.call(this, value) as IEnumerator, method);
 		}
 		public void StopCoroutine(string method) => Engine.StopCoroutines(this, c => c.name == method);
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.routine == routine);

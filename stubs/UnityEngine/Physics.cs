@@ -162,14 +162,22 @@ namespace UnityEngine
 			return false;
 		}
 
-		internal static IEnumerable<Collider> Colliders() =>
-			Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed);
+		internal static List<Collider> Colliders()
+		{
+			var l = new List<Collider>();
+			foreach (var g in Engine.objects)
+				if (g.components.Count > 1 && !g.destroyed && g.activeInHierarchy)
+					foreach (var c in g.components) if (c is Collider k && k.enabled) l.Add(k);
+			return l;
+		}
 
 		internal static void Step(float dt)
 		{
+			var colliders = new List<Collider>();
 			foreach (var g in Engine.objects.ToArray())
 			{
-				if (g.destroyed || !g.activeInHierarchy) continue;
+				if (g.components.Count == 1 || g.destroyed || !g.activeInHierarchy) continue;
+				foreach (var c in g.components) if (c is Collider k && k.enabled) colliders.Add(k);
 				var rb = g.GetComponent<Rigidbody>();
 				if (rb == null) continue;
 				if (rb.isKinematic) { rb.force = Vector3.zero; continue; }
@@ -190,24 +198,31 @@ namespace UnityEngine
 					rb.velocity = v;
 				}
 			}
-			Contacts();
+			Contacts(colliders);
 		}
 
-		// Every collider that moves (on a Rigidbody or a CharacterController) against every other collider.
-		static void Contacts()
+		// Every collider that moves (on a Rigidbody or a CharacterController) against every other collider: a trigger
+		// pair needs one of them to move, a collision pair needs a Rigidbody that is not kinematic, as in Unity.
+		static void Contacts(List<Collider> all)
 		{
-			var all = Colliders().ToArray();
-			var now = new HashSet<(Collider, Collider)>();
-			var bounds = all.ToDictionary(c => c, c => c.bounds);
-			foreach (var a in all)
+			int n = all.Count;
+			var body = new Rigidbody[n]; var box = new Bounds[n]; var moves = new bool[n];
+			for (int i = 0; i < n; i++)
 			{
-				if (!(a is CharacterController) && a.attachedRigidbody == null) continue;
-				foreach (var b in all)
+				body[i] = all[i].attachedRigidbody;
+				moves[i] = body[i] != null || all[i] is CharacterController;
+				box[i] = all[i].bounds;
+			}
+			var now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < n; i++)
+			{
+				if (!moves[i]) continue;
+				for (int j = 0; j < n; j++)
 				{
-					if (a == b || a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
-					bool bMoves = b is CharacterController || b.attachedRigidbody != null;
-					if (bMoves && b.GetInstanceID() < a.GetInstanceID()) continue;
-					if (bounds[a].Intersects(bounds[b])) now.Add((a, b));
+					if (i == j || moves[j] && j < i || body[i] != null && (object)body[i] == body[j]) continue;
+					bool trigger = all[i].isTrigger || all[j].isTrigger;
+					if (!trigger && !(body[i] != null && !body[i].isKinematic) && !(body[j] != null && !body[j].isKinematic)) continue;
+					if (box[i].Intersects(box[j])) now.Add((all[i], all[j]));
 				}
 			}
 			foreach (var p in now) Send(p.Item1, p.Item2, touching.Contains(p) ? "Stay" : "Enter");
