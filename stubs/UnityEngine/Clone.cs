@@ -70,7 +70,7 @@ namespace UnityEngine
 
 		internal static bool Serialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized) return false;
+			if (f.IsStatic || f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null) return false;
 			if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) return false;
 			return SerializableType(f.FieldType);
 		}
