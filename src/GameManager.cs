@@ -134,7 +134,7 @@ public class GameManager : MonoBehaviour {
 		goal.y = 0;
 		Vector3 toCentre = field.GetCenterInSpace() - goal;
 		toCentre.y = 0;
-		Vector3 spot = goal + toCentre.normalized * StaticData.circleDistance * 0.5f;
+		Vector3 spot = goal + toCentre.normalized * StaticData.circleDistance * 0.6f;
 		PlayerAI p = tm.teamPlayers[tm.teamPlayers.Length - 1];
 		p.transform.position = spot;
 		GiveBall(p, goal);

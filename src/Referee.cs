@@ -217,6 +217,7 @@ public class Referee : MonoBehaviour {
         yield return new WaitForSeconds(1f);
         ObjectReferenceList.instance.penaltyTimeBoundary.SetActive(false);
         UserInputController.instance.PenaltyShootSwitch(false);
+        GameManager.instance.isPenaltyShoot = false;
         if (isGameOver)
         {
             // A shootout kick needs both counters set, which happens in OnGameOver before the
@@ -337,9 +338,8 @@ public class Referee : MonoBehaviour {
                 GameManager.instance.PauseGame(false, true);
             }
         }
-        // These flags are cleared only when the shootout continues or the in-game kick ends; the
+        // This flag is cleared only when the shootout continues or the in-game kick ends; the
         // early exits above clear penaltyJobWorking themselves.
-        GameManager.instance.isPenaltyShoot = false;
         penaltyJobWorking = false;
     }
     #endregion
