@@ -22,5 +22,6 @@ public static class Scenes {
 		Engine.RegisterScene("UserErrorFinding", UserErrorFindingScene.Build);
 		Engine.RegisterScene("GraphValueTesting", GraphValueTestingScene.Build);
 		Engine.RegisterScene("HockeyPosTest", HockeyPosTestScene.Build);
+		Engine.RegisterScene("GameScene", GameSceneLayout.Build);
 	}
 }

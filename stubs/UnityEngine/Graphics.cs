@@ -229,20 +229,24 @@ namespace UnityEngine
 			unchecked { int h = (int)2166136261; foreach (char c in name) h = (h ^ c) * 16777619; return h; }
 		}
 
-		// The missing clips' animation events: when the trigger is set, the message is sent to this object after
-		// the delay in simulated seconds.
+		// The missing clips' animation events: when the trigger is set (or the bool turns on, as the soft tackle's
+		// does), the message is sent to this object after the delay in simulated seconds.
 		public void SendOnTrigger(string trigger, string message, float delay) => events.Add((trigger, message, delay));
 
 		T Get<T>(int id) => parameters.TryGetValue(id, out var v) && v is T t ? t : default;
 		public void SetTrigger(string name)
 		{
 			parameters[StringToHash(name)] = true;
+			Fire(name);
+		}
+		void Fire(string name)
+		{
 			foreach (var e in events)
 				if (e.trigger == name) { var m = e.message; Engine.After(e.delay, true, this, () => { if (gameObject.activeInHierarchy) gameObject.SendMessage(m, null, SendMessageOptions.DontRequireReceiver); }); }
 		}
 		public void SetTrigger(int id) => parameters[id] = true;
 		public void ResetTrigger(string name) => parameters[StringToHash(name)] = false;
-		public void SetBool(string name, bool v) => parameters[StringToHash(name)] = v;
+		public void SetBool(string name, bool v) { bool was = GetBool(name); parameters[StringToHash(name)] = v; if (v && !was) Fire(name); }
 		public void SetBool(int id, bool v) => parameters[id] = v;
 		public bool GetBool(string name) => Get<bool>(StringToHash(name));
 		public bool GetBool(int id) => Get<bool>(id);
