@@ -63,9 +63,11 @@ public static class GameSceneLayout {
 			Place("RandomPoints/4", -4, 0, -4), Place("RandomPoints/5", 4, 0, -4) };
 
 		// The conductor and both teams; the user's team carries the touch controls.
-		GameManager manager = Layout.Add<GameManager>("GameManager");
+		GameManager manager = Layout.Path("GameManager").AddComponent<GameManager>();
 		manager.pitch = Layout.Path("Pitch").transform;
 		manager.stadiums = stadiums;
+		manager.teamA = Layout.Path("GameManager/teamA").AddComponent<TeamManager>();
+		manager.teamB = Layout.Path("GameManager/teamB").AddComponent<TeamManager>();
 		Team(manager.teamA, new float[] { 0, -11, -6, -7, 6, -4, -3, -2 });
 		Team(manager.teamB, new float[] { 0, 11, 6, 7, -6, 4, 3, 2 });
 		UserInputController input = Layout.Add<UserInputController>("GameManager/teamA");
