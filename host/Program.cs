@@ -39,6 +39,7 @@ static class Program
 		return 0;
 	}
 
+	static bool stickHeld;
 	static void RunFrames(int n) { for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Frame(); }
 
 	static void Do(string cmd, string rest)
@@ -70,8 +71,10 @@ static class Program
 				var xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 				var stick = Controls.JoystickRect();
 				if (stick == null) { Console.WriteLine("! no joystick"); break; }
-				if (xy[0] == 0 && xy[1] == 0) Input.ReleaseTouch(0);
-				else Input.SetTouch(0, stick.Value.center + new Vector2(xy[0] * stick.Value.width / 2, xy[1] * stick.Value.height / 2));
+				if (xy[0] == 0 && xy[1] == 0) { Input.ReleaseTouch(0); stickHeld = false; break; }
+				// The thumb goes down at the stick's centre, then slides to the offset (the edge itself is outside).
+				if (!stickHeld) { Input.SetTouch(0, stick.Value.center); RunFrames(1); stickHeld = true; }
+				Input.SetTouch(0, stick.Value.center + new Vector2(xy[0] * stick.Value.width / 2, xy[1] * stick.Value.height / 2));
 				break;
 			case "tap":
 			case "hold":
