@@ -56,6 +56,22 @@ public abstract class Game : IDisposable
 		Engine.Run(seconds);
 	}
 
+	// Runs frames until the condition holds, at most seconds long; tells whether it held.
+	protected static bool Until(Func<bool> done, float seconds)
+	{
+		for (int n = (int)(seconds / Engine.FrameTime); n > 0 && !done(); n--) Engine.Frame();
+		return done();
+	}
+
+	// A match of the first two Major teams started in the game scene as the menu starts it.
+	protected static Match StartMatch(Match.MatchType type, bool drawPossible = true)
+	{
+		Tables();
+		GameVariables.onlineMatch = new Match(TeamOf(LeagueType.Major), TeamOf(LeagueType.Major, 1), type, Gender.Male, drawPossible);
+		Load(GameConstants.gameScene, 1);
+		return GameVariables.onlineMatch;
+	}
+
 	protected static T Find<T>(string name) where T : Component =>
 		Engine.AllObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null)
 		?? throw new Xunit.Sdk.XunitException("no active " + typeof(T).Name + " " + name);
