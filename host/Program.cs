@@ -46,7 +46,8 @@ static class Program
 		switch (cmd)
 		{
 			case "click":
-				var b = Active<Button>(rest);
+				var b = Active<Button>(rest) ?? Engine.AllObjects().Where(g => g.activeInHierarchy && g.GetComponentsInChildren<Text>().Any(x => x.text == rest))
+					.Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x != null); // or by its label (the drop-down's items)
 				if (b == null) Console.WriteLine("! no active button " + rest);
 				else if (!b.interactable) Console.WriteLine("! button " + rest + " is not interactable");
 				else b.Press();
@@ -140,7 +141,7 @@ static class Program
 	static void Collect(Transform t, List<string> lines, bool descend)
 	{
 		var g = t.gameObject;
-		if (!g.activeInHierarchy) return;
+		if (!g.activeInHierarchy || t.localScale == Vector3.zero) return; // a window tweened to zero scale is hidden
 		string Label() => string.Join(" ", g.GetComponentsInChildren<Text>().Where(x => x.enabled && x.text != "").Select(x => Quote(x.text)));
 		if (g.GetComponent<Button>() is Button b && b.enabled) { lines.Add(("button " + g.name + (b.interactable ? "" : " (off)") + " " + Label()).TrimEnd()); return; }
 		if (g.GetComponent<Toggle>() is Toggle tg && tg.enabled) { lines.Add(("toggle " + g.name + (tg.isOn ? " [x] " : " [ ] ") + Label()).TrimEnd()); return; }
