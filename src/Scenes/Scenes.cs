@@ -7,6 +7,9 @@ public static class Scenes {
 
 	public static void RegisterAll() {
 		// One line per scene: Engine.RegisterScene("Name", NameScene.Build);
+		Engine.RegisterScene("SplashScreen", SplashScreenScene.Build);
+		Engine.RegisterScene("MainMenu", MainMenuScene.Build);
+		Engine.RegisterScene("SceneLoader", SceneLoaderScene.Build);
 		Engine.RegisterScene("WCTest", WCTestScene.Build);
 		Engine.RegisterScene("TkTrophyTest", TkTrophyTestScene.Build);
 		Engine.RegisterScene("ChampionshipTest", ChampionshipTestScene.Build);
