@@ -16,7 +16,7 @@ public class MatchRules : Game
 	// cannot catch up, or, after a level first five each, at the first pair of kicks that differs.
 	// outcomes: one letter a kick, G a goal, M a miss; the shootout must end after the last.
 	[Theory]
-	[InlineData("GMGMGM", "SSSbb", "mmmbb")]
+	[InlineData("MMGMMMGM", "mSmSb", "mmmmb")]
 	[InlineData("MMMMMMMMMMGM", "Sbbbb", "mbbbb")]
 	public void ShootoutOrderAndEnd(string outcomes, string userBoard, string computerBoard)
 	{
@@ -33,7 +33,7 @@ public class MatchRules : Game
 			Engine.Run(0.5f);
 		}
 		Engine.Run(2);
-		Assert.Equal(string.Concat(Enumerable.Repeat("UC", outcomes.Length / 2)), order);
+		Assert.Equal(string.Concat(outcomes.Select((_, i) => i % 2 == 0 ? 'U' : 'C')), order);
 		Assert.Equal((userBoard, computerBoard), (Board(1), Board(2)));
 		bool kick = false;
 		Assert.True(Until(() => Engine.CurrentScene == "SceneLoader" || (kick |= Text("penaltyCountDownTxt") == "5"), 4));
