@@ -28,8 +28,7 @@ public class Dev : Game
 		// The grid tool: a player dragged with the mouse to cell 6 is saved in the block of the ball's cell 1.
 		Load("GridBuilder");
 		var cam = Camera.main;
-		var field = new FieldRect(-11, -16, 22, 32);
-		field.BuildGrid(4, 8);
+		var field = Pitch();
 		Input.SetMouse(cam.WorldToScreenPoint(field.GetCoOrdinateFromPoint(20, 0.5f)), true);
 		Engine.Run(0.1f);
 		Input.SetMouse(cam.WorldToScreenPoint(field.GetCoOrdinateFromPoint(6, 0.5f)), true);

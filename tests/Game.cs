@@ -94,5 +94,13 @@ public abstract class Game : IDisposable
 	// The team tables and an empty profile list, as the launch leaves them.
 	protected static void Tables() => GameVariables.InitializeVariables();
 
+	// The pitch of the game scene and the grid tool, with its formation grid.
+	protected static FieldRect Pitch()
+	{
+		var f = new FieldRect(-11, -16, 22, 32);
+		f.BuildGrid(StaticData.h_nos, StaticData.v_nos);
+		return f;
+	}
+
 	protected static Team TeamOf(LeagueType league, int i = 0, Gender g = Gender.Male) => League.GetLeague(league, g).leagueTeams[i];
 }

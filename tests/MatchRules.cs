@@ -39,4 +39,35 @@ public class MatchRules : Game
 		Assert.True(Until(() => Engine.CurrentScene == "SceneLoader" || (kick |= Text("penaltyCountDownTxt") == "5"), 4));
 		Assert.False(kick);
 	}
+
+	// Who may take the ball: its holder only while held; nobody while a pass is locked out or the ball is too fast;
+	// else the taker's team gets the ball and the taker becomes its active player.
+	[Fact]
+	public void BallPossession()
+	{
+		StartMatch(Match.MatchType.Friendly);
+		var ball = ObjectReferenceList.instance.theBallComponent;
+		Assert.True(Until(() => Ball.transform.root.tag == StaticData.userTag, 6));
+		Engine.Run(0.2f);
+		var holder = Ball.transform.root;
+		var rival = Engine.AllObjects().First(g => g.tag == StaticData.computerTag && g.GetComponent<PlayerAI>() != null).transform;
+		Assert.False(ball.SetParent(rival));
+		Assert.True(ball.SetParent(holder));
+		// Free, and where no player stands.
+		var players = Engine.AllObjects().Where(g => g.GetComponent<PlayerAI>() != null).ToArray();
+		ball.SetBallPosition(Enumerable.Range(1, 32).Select(c => Pitch().GetCoOrdinateFromPoint(c, 0f))
+			.OrderBy(p => -players.Min(q => Vector3.Distance(p, q.transform.position))).First());
+		ball.StopParenting();
+		Assert.False(ball.SetParent(rival));
+		Engine.Run(1.1f);
+		ball.GetComponent<Rigidbody>().velocity = new Vector3(20, 0, 0);
+		Engine.Run(0.05f);
+		Assert.False(ball.SetParent(rival));
+		ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		Engine.Run(0.05f);
+		Assert.True(ball.SetParent(rival));
+		var ai = rival.GetComponent<PlayerAI>();
+		Assert.Same(ai, GameManager.instance.teamB.GetActivePlayer());
+		Assert.Equal(StaticData.computerTag, ball.GetLastParentTag());
+	}
 }

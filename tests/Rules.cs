@@ -46,13 +46,6 @@ public class Rules : Game
 		Assert.Equal(xml, Saved(GameConstants.allUserDataFileName));
 	}
 
-	static FieldRect Pitch()
-	{
-		var f = new FieldRect(-11, -16, 22, 32);
-		f.BuildGrid(4, 8);
-		return f;
-	}
-
 	// The formation grid: 4 by 8 cells numbered from 1 row by row from the corner; every cell's centre maps back to
 	// it, mirrored for the away side; outside is -1, or the nearest edge cell for the absolute number.
 	[Fact]
