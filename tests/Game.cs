@@ -89,6 +89,20 @@ public abstract class Game : IDisposable
 	protected static string Screen() => string.Join("\n", Engine.AllObjects().Where(g => g.activeInHierarchy)
 		.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != "").Select(t => t.text));
 
+	// What the content server answers: its files, each by name and text, all others missing.
+	protected static void Serve(params (string file, string text)[] files)
+	{
+		var dir = Path.Combine(Content, "ingame");
+		Directory.Delete(dir, true);
+		Directory.CreateDirectory(dir);
+		foreach (var f in files) File.WriteAllText(Path.Combine(dir, f.file), f.text);
+	}
+
+	// An image list as the content server and the game keep it: name and version of each image.
+	protected static string ImageList(params (string name, int version)[] images) =>
+		"<ImageDataCollection><ImageDataColl>" + string.Concat(images.Select(i => "<ImageData><name>" + i.name + "</name><type>addbaner</type><versionNo>"
+			+ i.version + "</versionNo><url>http://content.example/ingame/" + i.name + "</url></ImageData>")) + "</ImageDataColl></ImageDataCollection>";
+
 	protected string Saved(string file) => File.ReadAllText(Path.Combine(Data, file));
 
 	// The team tables and an empty profile list, as the launch leaves them.
