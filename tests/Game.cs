@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -38,6 +39,7 @@ public abstract class Game : IDisposable
 		Application.persistentDataPath = GameConstants.persistentDataPath = Data;
 		GameVariables.allUsers = null; GameVariables.currentUser = null; GameVariables.onlineMatch = null;
 		UnityEngine.Random.InitState(7);
+		Serve();
 		Console.SetOut(log);
 	}
 
@@ -71,6 +73,20 @@ public abstract class Game : IDisposable
 		Load(GameConstants.gameScene, 1);
 		return GameVariables.onlineMatch;
 	}
+
+	// The launch as a player starts it (or goes on with it), to the main menu of the first profile, signed in without Facebook.
+	protected static void ToMainMenu(bool launch = true)
+	{
+		if (launch) Load(GameConstants.splashScene);
+		Assert.True(Until(() => Engine.CurrentScene == GameConstants.mainMenuScene, 5));
+		Engine.Run(0.5f);
+		Click("fbLogin_loginWithoutFbBtn", 0.5f);
+		Click("selectUser_PlayBtn", 0.5f);
+	}
+
+	// The one live component of that type.
+	protected static T One<T>() where T : Component =>
+		Engine.AllObjects().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
 	protected static T Find<T>(string name) where T : Component =>
 		Engine.AllObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null)

@@ -32,4 +32,27 @@ public class Launch : Game
 		Assert.NotNull(GameVariables.allUsers);
 		Assert.DoesNotContain("Error:", Log);
 	}
+
+	// Job 1: the splash fetches the content server's images and list, the profiles are loaded (a first profile made),
+	// the main menu opens; the next launch shows the kept splash image. Job 14: the analytics session runs from the
+	// splash to the quit, its hits sent once the list is fetched.
+	[Fact]
+	public void LaunchToMainMenu()
+	{
+		var served = Path.Combine(System.AppContext.BaseDirectory, "../../../../stubs/content/ingame");
+		foreach (var f in Directory.GetFiles(served)) File.Copy(f, Path.Combine(Content, "ingame", Path.GetFileName(f)));
+		ToMainMenu();
+		Assert.Equal(File.ReadAllText(Path.Combine(served, "splash.png")), Saved("splash.png"));
+		Assert.True(File.Exists(Path.Combine(Data, "adboard3.png")));
+		Assert.Contains("Default Player", Saved(GameConstants.allUserDataFileName));
+		Assert.Equal("Default Player", Text("mm_userNameTxt"));
+		Assert.Matches("session start.*\\n.*screen view MainMenu(.|\\n)*dispatching", Log);
+
+		Load(GameConstants.splashScene, 0.05f);
+		Assert.Equal(File.ReadAllBytes(Path.Combine(served, "splash.png")), One<DownloadUpdate>().splashScreen.sprite.texture.bytes);
+		ToMainMenu(false);
+		Click("mm_closeBtn");
+		Assert.True(Engine.QuitRequested);
+		Assert.EndsWith("Analytics: session end", Log.TrimEnd());
+	}
 }
