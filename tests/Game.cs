@@ -80,24 +80,37 @@ public abstract class Game : IDisposable
 		if (launch) Load(GameConstants.splashScene);
 		Assert.True(Until(() => Engine.CurrentScene == GameConstants.mainMenuScene, 5));
 		Engine.Run(0.5f);
-		Click("fbLogin_loginWithoutFbBtn", 0.5f);
-		Click("selectUser_PlayBtn", 0.5f);
+		Click("fbLogin_loginWithoutFbBtn");
+		Click("selectUser_PlayBtn");
 	}
 
 	// The one live component of that type.
 	protected static T One<T>() where T : Component =>
 		Engine.AllObjects().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
-	protected static T Find<T>(string name) where T : Component =>
-		Engine.AllObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null)
-		?? throw new Xunit.Sdk.XunitException("no active " + typeof(T).Name + " " + name);
+	// An active object's component by the object's name, or for a button also by its label.
+	protected static T Find<T>(string name) where T : Component
+	{
+		var live = Engine.AllObjects().Where(g => g.activeInHierarchy).ToArray();
+		return live.Where(g => g.name == name).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null)
+			?? live.Where(g => g.GetComponentsInChildren<Text>().Any(t => t.text == name)).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null)
+			?? throw new Xunit.Sdk.XunitException("no active " + typeof(T).Name + " " + name);
+	}
 
-	// Clicks a button by its object's name and lets a few frames run.
-	protected static void Click(string name, float seconds = 0.1f)
+	// Clicks a button and lets the window switch that follows run its course.
+	protected static void Click(string name, float seconds = 1.2f)
 	{
 		Find<Button>(name).Press();
 		Engine.Run(seconds);
 	}
+
+	protected static void Type(string field, string text) => Find<InputField>(field).text = text;
+
+	// Whether that window is the one on the screen (a hidden one is tweened to nothing).
+	protected static bool Shown(string window) => Find<Transform>(window).localScale.x > 0.5f;
+
+	// The message box's message, or null while it is hidden.
+	protected static string Message() => Fenrinex.MessageBox.instance.transform.Find("Panel").gameObject.activeSelf ? Text("_message") : null;
 
 	protected static string Text(string name) => Find<Text>(name).text;
 
