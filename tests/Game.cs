@@ -38,6 +38,8 @@ public abstract class Game : IDisposable
 		Engine.Reset();
 		Application.persistentDataPath = GameConstants.persistentDataPath = Data;
 		GameVariables.allUsers = null; GameVariables.currentUser = null; GameVariables.onlineMatch = null;
+		StaticData.isSoundOn = true;
+		Environment.SetEnvironmentVariable("FH_FB_USER_ID", null);
 		UnityEngine.Random.InitState(7);
 		Serve();
 		Console.SetOut(log);

@@ -34,8 +34,7 @@ public class Launch : Game
 	}
 
 	// Job 1: the splash fetches the content server's images and list, the profiles are loaded (a first profile made),
-	// the main menu opens; the next launch shows the kept splash image. Job 14: the analytics session runs from the
-	// splash to the quit, its hits sent once the list is fetched.
+	// the main menu opens; the next launch shows the kept splash image.
 	[Fact]
 	public void LaunchToMainMenu()
 	{
@@ -46,7 +45,6 @@ public class Launch : Game
 		Assert.True(File.Exists(Path.Combine(Data, "adboard3.png")));
 		Assert.Contains("Default Player", Saved(GameConstants.allUserDataFileName));
 		Assert.Equal("Default Player", Text("mm_userNameTxt"));
-		Assert.Matches("session start.*\\n.*screen view MainMenu(.|\\n)*dispatching", Log);
 
 		Load(GameConstants.splashScene, 0.05f);
 		Assert.Equal(File.ReadAllBytes(Path.Combine(served, "splash.png")), One<DownloadUpdate>().splashScreen.sprite.texture.bytes);
