@@ -122,6 +122,7 @@ public class Menu : Game
 		Engine.Run(1.5f);
 		Assert.True(Shown("mainMenuWindow"));
 		Assert.Equal("Ann Lee", Text("mm_userNameTxt"));
+		Assert.Single(FHGUserContainer.Load().UserDataCollection);
 		Click("mm_changeUserBtn");
 		Assert.True(Shown("facebookLoginWindow"));
 		Assert.False(FB.IsLoggedIn);
