@@ -86,6 +86,32 @@ public abstract class Game : IDisposable
 		Click("selectUser_PlayBtn");
 	}
 
+	// A finger on the match's action button (a tap, or held that long) or, as finger 0, on the joystick (x, y in -1..1).
+	protected static void Tap(float hold = 0.05f)
+	{
+		Input.SetTouch(1, One<MultiTouchButton>().GetComponent<GUITexture>().GetScreenRect().center);
+		Engine.Run(hold);
+		Input.ReleaseTouch(1);
+		Engine.Run(0.1f);
+	}
+
+	// Plays the match that is starting as a player would, tapping the action button now and then and skipping half
+	// time, until the menu is back with the match summary; returns the match.
+	protected static Match PlayMatch()
+	{
+		Assert.True(Until(() => Engine.CurrentScene == GameConstants.gameScene, 5));
+		Engine.Run(1);
+		for (int i = 0; i < 300 && Engine.CurrentScene == GameConstants.gameScene; i++)
+		{
+			if (Referee.instance.halfTimeMenuWindow.activeInHierarchy) Click("skipButton", 0.5f);
+			else Tap();
+			Engine.Run(1.5f);
+		}
+		Assert.True(Until(() => Engine.CurrentScene == GameConstants.mainMenuScene, 5));
+		Engine.Run(1.5f);
+		return GameVariables.onlineMatch;
+	}
+
 	// The one live component of that type.
 	protected static T One<T>() where T : Component =>
 		Engine.AllObjects().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
