@@ -82,4 +82,71 @@ public class Matches : Game
 		PlayMatch();
 		Assert.Equal(m.userTeamScore + "-" + m.computerTeamScore, Text("msum_scoreBoardTxt"));
 	}
+
+	// Job 7: the penalty shootout mode goes from the two teams straight to a shootout, which the user shoots and
+	// keeps; it ends undrawn, back at the menu's summary.
+	[Fact]
+	public void PenaltyShootout()
+	{
+		ToMainMenu();
+		Click("mm_playPenaltyBtn");
+		Click("uts_selectBtn");
+		Click("ots_nextCountryBtn");
+		Click("ots_selectBtn");
+		Assert.True(Until(() => Engine.CurrentScene == GameConstants.gameScene, 5));
+		Assert.True(Until(() => Referee.instance.penaltyScoreBoard.activeInHierarchy, 8));
+		var m = PlayMatch();
+		Assert.Equal((Match.MatchType.PenaltyShootout, "Argentina", "Australia"), (m.matchType, m.userTeamName, m.computerTeamName));
+		Assert.NotEqual(m.userTeamScore, m.computerTeamScore);
+		Assert.Equal(m.userTeamScore + "-" + m.computerTeamScore, Text("msum_scoreBoardTxt"));
+		Click("msum_continueBtn");
+		Assert.True(Shown("mainMenuWindow"));
+	}
+
+	// A profile kept from an earlier launch, with the championship, cup or trophy it left unfinished.
+	static FHGUser Kept(System.Action<FHGUser> state)
+	{
+		Tables();
+		var all = new FHGUserContainer();
+		all.UserDataCollection.Add(new FHGUser("Default Player") { currentLeague = LeagueType.Minor });
+		state(GameVariables.currentUser = all.UserDataCollection[0]);
+		all.Save();
+		GameVariables.currentUser = null;
+		return all.UserDataCollection[0];
+	}
+
+	static string Row(string row) => string.Join(" ", Find<Transform>(row).GetComponentsInChildren<Text>().Select(t => t.text));
+
+	// Job 4: a championship left after five matches goes on where it was, with its schedule, points and standing; with
+	// three points from five, the last match cannot save it: the result is relegation to the tier below.
+	[Fact]
+	public void Championship()
+	{
+		var c = Kept(u =>
+		{
+			u.currentChampionship = new Championship(TeamOf(LeagueType.Minor), LeagueType.Minor, Gender.Male);
+			for (int i = 0; i < 5; i++)
+			{
+				var m = u.currentChampionship.matches[i];
+				(m.userTeamScore, m.matchResult) = i == 0 ? (2, Match.ResultType.Won) : (0, Match.ResultType.Lost);
+			}
+			u.currentChampionship.GetStatus();
+		}).currentChampionship.matches.Select(m => m.userTeam.teamTag + " " + m.computerTeam.teamTag).ToArray();
+		ToMainMenu();
+		Click("mm_playChampBtn");
+		Assert.True(Shown("championshipWindow"));
+		Assert.Equal(("Division 3", c[0] + " 2 - 0 Won", c[5] + " vs. On Day 6"), (Text("champ_titleTxt"), Row("Game1"), Row("Game6")));
+		Click("champ_classementBtn");
+		Assert.Equal(("3 Points", "You need 5 more points to hold in division"), (Text("champ_classementPointTxt"), Text("champ_classementTxt")));
+		Click("champ_nextBtn");
+		Click("form_playBtn");
+		PlayMatch();
+		Click("msum_continueBtn");
+		Assert.True(Shown("championshipResultWindow"));
+		Assert.Equal("You have been Relegated", Text("champRes_message"));
+		var user = FHGUserContainer.Load().UserDataCollection[0];
+		Assert.Equal((LeagueType.Entry, 1, null), (user.currentLeague, user.HOF_SeasonPlayed, user.currentChampionship));
+		Click("champRes_continueBtn");
+		Assert.Equal("Division 4", Text("mm_userCurDivisionTxt"));
+	}
 }
