@@ -35,14 +35,20 @@ public abstract class Game : IDisposable
 
 	protected Game()
 	{
-		Engine.Reset();
+		Quit();
 		Application.persistentDataPath = GameConstants.persistentDataPath = Data;
-		GameVariables.allUsers = null; GameVariables.currentUser = null; GameVariables.onlineMatch = null;
 		StaticData.isSoundOn = true;
 		Environment.SetEnvironmentVariable("FH_FB_USER_ID", null);
 		UnityEngine.Random.InitState(7);
 		Serve();
 		Console.SetOut(log);
+	}
+
+	// The program ends: nothing of the run is left but the data folder (the next launch starts afresh).
+	protected static void Quit()
+	{
+		Engine.Reset();
+		GameVariables.allUsers = null; GameVariables.currentUser = null; GameVariables.onlineMatch = null;
 	}
 
 	public void Dispose()

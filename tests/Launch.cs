@@ -46,6 +46,7 @@ public class Launch : Game
 		Assert.Contains("Default Player", Saved(GameConstants.allUserDataFileName));
 		Assert.Equal("Default Player", Text("mm_userNameTxt"));
 
+		Quit();
 		Load(GameConstants.splashScene, 0.05f);
 		Assert.Equal(File.ReadAllBytes(Path.Combine(served, "splash.png")), One<DownloadUpdate>().splashScreen.sprite.texture.bytes);
 		ToMainMenu(false);

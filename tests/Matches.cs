@@ -149,4 +149,76 @@ public class Matches : Game
 		Click("champRes_continueBtn");
 		Assert.Equal("Division 4", Text("mm_userCurDivisionTxt"));
 	}
+
+	// Job 5: a new cup shows its pool's days and classement; the user's group match is played, the day's other matches
+	// drawn, and the table counts them; left and launched again, the cup goes on at its day.
+	[Fact]
+	public void Cup()
+	{
+		ToMainMenu();
+		Click("mm_playCupBtn");
+		Click("gender_continue");
+		Click("uts_selectBtn");
+		var cup = GameVariables.currentUser.cup;
+		Assert.Equal(("Group Round", "Day 1"), (Text("cup_titleTxt"), Text("cup_scheduleDayTxt")));
+		Assert.Equal(cup.poolCollection[0].poolMatches[1].userTeamName + " " + cup.poolCollection[0].poolMatches[1].computerTeamName + " vs.", Row("Match2"));
+		Click("cup_nextday");
+		Assert.Equal("Day 2", Text("cup_scheduleDayTxt"));
+		Click("cup_prevDay");
+		Click("cup_nextBtn");
+		Click("form_playBtn");
+		var m = PlayMatch();
+		Click("msum_continueBtn");
+		Assert.True(Shown("fhgCupScheduleWindow"));
+		Assert.Equal("Day 2", Text("cup_scheduleDayTxt"));
+		Click("cup_prevDay");
+		Assert.Equal(m.userTeamName + " " + m.computerTeamName + " " + m.userTeamScore + "-" + m.computerTeamScore, Row("Match1"));
+		Click("cup_classementBtn");
+		var table = Enumerable.Range(1, 6).Select(i => Row("Row" + i).Split(' ')).ToArray();
+		Assert.All(table, r => Assert.Equal("1", r[^8]));
+		var mine = table.Single(r => string.Join(" ", r).Contains(m.userTeamName));
+		Assert.Equal((m.userTeamScore.ToString(), m.computerTeamScore.ToString()), (mine[^4], mine[^3]));
+
+		Quit();
+		ToMainMenu();
+		Click("mm_playCupBtn");
+		Assert.Equal("Do you want to continue previous CUP?", Message());
+		Click("yes");
+		Assert.Equal(("Group Round", "Day 2"), (Text("cup_titleTxt"), Text("cup_scheduleDayTxt")));
+	}
+
+	static string[] Texts(string parent) => Find<Transform>(parent).GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
+
+	// Job 6: a TK Trophy kept after its first round goes on: all sixteen teams' first-round results, the quarter-finals
+	// drawn from the winners, the user's first; its next match either brings the semifinal, the user's team first in
+	// it, or ends the trophy lost.
+	[Fact]
+	public void TkTrophy()
+	{
+		var tk = Kept(u =>
+		{
+			u.currentTkTrophy = new TkTrophy(TeamOf(LeagueType.Entry), Gender.Male);
+			(u.currentTkTrophy.matches18[0].userTeamScore, u.currentTkTrophy.matches18[0].matchResult) = (3, Match.ResultType.Won);
+			u.currentTkTrophy.Eavluate();
+		}).currentTkTrophy;
+		string Tags(Match m) => m.userTeam.teamTag + (m.matchResult == Match.ResultType.Pending ? " vs. " : " " + m.userTeamScore + "-" + m.computerTeamScore + " ") + m.computerTeam.teamTag;
+		ToMainMenu();
+		Click("mm_playTkTrophyBtn");
+		Assert.Equal("Do you want to continue previous game?", Message());
+		Click("yes");
+		Assert.Equal(tk.matches18.Select(Tags), Texts("tkTrophy_matches18"));
+		Assert.Equal(tk.matches14.Select(Tags), Texts("tkTrophy_matches14"));
+		Assert.Equal("Match1 vs. Match2", Texts("tkTrophy_matches12")[0]);
+		Click("tkTrophy_next");
+		Click("form_playBtn");
+		var m = PlayMatch();
+		Click("msum_continueBtn");
+		if (m.userTeamScore > m.computerTeamScore)
+			Assert.StartsWith(tk.matches14[0].userTeam.teamTag + " vs. ", Texts("tkTrophy_matches12")[0]);
+		else
+		{
+			Assert.Equal("You lost the game!", Text("tkTrophyRes_message_lost"));
+			Assert.Null(FHGUserContainer.Load().UserDataCollection[0].currentTkTrophy);
+		}
+	}
 }

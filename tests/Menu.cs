@@ -117,6 +117,7 @@ public class Menu : Game
 		Click("mm_playChampBtn");
 		Assert.Contains("Facebook feed post by Ann Lee: Playing FHG and having fun!", Log);
 
+		Quit();
 		Load(GameConstants.splashScene);
 		Assert.True(Until(() => Engine.CurrentScene == GameConstants.mainMenuScene, 5));
 		Engine.Run(1.5f);
