@@ -101,8 +101,8 @@ public abstract class Game : IDisposable
 		Engine.Run(0.1f);
 	}
 
-	// Plays the match that is starting as a player would, tapping the action button now and then and skipping half
-	// time, until the menu is back with the match summary; returns the match.
+	// Plays the match that is starting as a player would, running up the pitch with the joystick and tapping the action
+	// button now and then, skipping half time, until the menu is back with the match summary; returns the match.
 	protected static Match PlayMatch()
 	{
 		Assert.True(Until(() => Engine.CurrentScene == GameConstants.gameScene, 5));
@@ -110,8 +110,16 @@ public abstract class Game : IDisposable
 		for (int i = 0; i < 300 && Engine.CurrentScene == GameConstants.gameScene; i++)
 		{
 			if (Referee.instance.halfTimeMenuWindow.activeInHierarchy) Click("skipButton", 0.5f);
-			else Tap();
-			Engine.Run(1.5f);
+			else
+			{
+				var stick = One<Joystick>().GetComponent<GUITexture>().GetScreenRect();
+				Input.SetTouch(0, stick.center);
+				Engine.Run(0.05f);
+				Input.SetTouch(0, stick.center + new Vector2(0, stick.height / 2 - 1));
+				Engine.Run(1.5f);
+				Input.ReleaseTouch(0);
+				if (Engine.CurrentScene == GameConstants.gameScene) Tap();
+			}
 		}
 		Assert.True(Until(() => Engine.CurrentScene == GameConstants.mainMenuScene, 5));
 		Engine.Run(1.5f);

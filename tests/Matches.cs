@@ -18,22 +18,21 @@ public class Matches : Game
 		Click("uts_homeAbroadNextBtn");
 		Assert.Equal(("Australia", "Women", "Abroad"), (Text("uts_countryName"), Text("uts_genderText"), Text("uts_homeAbroadText")));
 		Click("uts_selectBtn");
-		Click("ots_nextCountryBtn");
-		Click("ots_nextCountryBtn");
-		Assert.Equal("Belgium", Text("ots_countryName"));
+		for (int i = 0; i < 5; i++) Click("ots_nextCountryBtn", 0.1f);
+		Assert.Equal("Egypt", Text("ots_countryName"));
 		Click("ots_selectBtn");
 		Click("form_nextBtn");
 		Click("form_playBtn");
 		var m = PlayMatch();
-		Assert.Equal(("Australia", "Belgium", Gender.Female, Match.MatchLocation.Abroad, TeamFormation.F31),
+		Assert.Equal(("Australia", "Egypt", Gender.Female, Match.MatchLocation.Abroad, TeamFormation.F31),
 			(m.userTeamName, m.computerTeamName, m.gender, m.matchLocation, m.formation));
 		Assert.True(Shown("matchSummaryWindow"));
-		Assert.Equal(("Australia vs. Belgium", m.userTeamScore + "-" + m.computerTeamScore), (Text("msum_countryNamesTxt"), Text("msum_scoreBoardTxt")));
+		Assert.Equal(("Australia vs. Egypt", m.userTeamScore + "-" + m.computerTeamScore), (Text("msum_countryNamesTxt"), Text("msum_scoreBoardTxt")));
 		Click("msum_continueBtn");
 		Assert.True(Shown("mainMenuWindow"));
 		var user = FHGUserContainer.Load().UserDataCollection[0];
 		Assert.Equal((m.userTeamScore, m.computerTeamScore), (user.HOF_GoalFor, user.HOF_GoalAgainst));
-		Assert.True(m.userTeamScore + m.computerTeamScore > 0);
+		Assert.NotEqual(0, m.userTeamScore);
 	}
 
 	// Job 8: in a match started from the menu the ad boards show the downloaded images; the clock waits for the user's
