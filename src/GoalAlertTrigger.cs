@@ -89,9 +89,9 @@ public class GoalAlertTrigger : MonoBehaviour {
 			// as a front shot.
 			float angle = RelativePosition.FindRespectiveAngle(transform, ObjectReferenceList.instance.theBall.transform);
 
-			// In a penalty against the computer goal, the keeper dives where the player chose, not
+			// In a penalty against the user's goal, the keeper dives where the player chose, not
 			// where the ball is.
-			if(GameManager.instance.isPenaltyShoot && mySide == GoalSide.ComputerSide)
+			if(GameManager.instance.isPenaltyShoot && mySide == GoalSide.UserSide)
 			{
 				if(gd_input == GoalDefenceInput.None)
 				{
@@ -228,7 +228,7 @@ public class GoalAlertTrigger : MonoBehaviour {
 						bool isGoal = ProbablityChance.IsSuccess(probablity);
 						Debug.Log(string.Format("{0} : Difference {1}, Pro {2}, isGoal = {3}",Time.time,difference,probablity,isGoal));
 						
-						if(mySide == GoalSide.ComputerSide && GameManager.instance.isPenaltyShoot)
+						if(mySide == GoalSide.UserSide && GameManager.instance.isPenaltyShoot)
 						{
 							// Penalty result ignores the skill roll and depends only on the
 							// player's dive choice.

@@ -40,6 +40,27 @@ public class MatchRules : Game
 		Assert.False(kick);
 	}
 
+	// The user keeps goal at the computer's kicks: the keeper dives as the user chose (front, left or right), so of the
+	// three choices against the same kick exactly one saves it.
+	[Fact]
+	public void ShootoutKeeping()
+	{
+		var saves = new[] { "", "defendLeftButton", "defendRightButton" }.Count(dive =>
+		{
+			Quit();
+			UnityEngine.Random.InitState(7);
+			var m = StartMatch(Match.MatchType.PenaltyShootout, false);
+			Assert.True(Until(() => Text("penaltyCountDownTxt") == "5", 8));
+			Referee.instance.JobsToDoAfterPenaltyShoot(false);
+			Engine.Run(0.5f);
+			Assert.True(Until(() => Text("penaltyCountDownTxt") == "5", 8));
+			if (dive != "") Click(dive, 0);
+			Engine.Run(8);
+			return m.computerTeamScore == 0;
+		});
+		Assert.Equal(1, saves);
+	}
+
 	// Who may take the ball: its holder only while held; nobody while a pass is locked out or the ball is too fast;
 	// else the taker's team gets the ball and the taker becomes its active player.
 	[Fact]
