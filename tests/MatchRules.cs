@@ -61,6 +61,30 @@ public class MatchRules : Game
 		Assert.Equal(1, saves);
 	}
 
+	// A ball out (put well beyond the lines, out of the players' reach) goes to the side that did not touch it last: over a side line from where it left; over an end line a
+	// corner when the defenders put it out, else from the defending keeper's place (ex NaN: the user's first spawn point).
+	[Theory]
+	[InlineData(20, 0, "User", "Computer", 10.9f, 0)]
+	[InlineData(5, -25, "User", "Computer", 10.5f, -15.5f)]
+	[InlineData(5, -25, "Computer", "User", float.NaN, 0)]
+	[InlineData(-5, 25, "Computer", "User", -10.5f, 15.5f)]
+	public void BallOut(float x, float z, string touched, string restarts, float ex, float ez)
+	{
+		StartMatch(Match.MatchType.Friendly);
+		Assert.True(Until(() => Ball.transform.root.tag == StaticData.userTag, 6));
+		Tap();
+		Engine.Run(1);
+		var ball = ObjectReferenceList.instance.theBallComponent;
+		var team = touched == StaticData.userTag ? GameManager.instance.teamA : GameManager.instance.teamB;
+		ball.FreeBall();
+		Ball.transform.parent = team.GetActivePlayer().GetBallHolder();
+		ball.SetBallPosition(new Vector3(x, 0, z));
+		Assert.True(Until(() => Ball.transform.root.tag == restarts, 3));
+		var at = float.IsNaN(ex) ? GameManager.instance.teamA.spawnPoints[0].position : new Vector3(ex, 0, ez);
+		var thrower = Ball.transform.root.position;
+		Assert.True(new Vector2(thrower.x - at.x, thrower.z - at.z).magnitude < 1, thrower + " " + at);
+	}
+
 	// Who may take the ball: its holder only while held; nobody while a pass is locked out or the ball is too fast;
 	// else the taker's team gets the ball and the taker becomes its active player.
 	[Fact]
