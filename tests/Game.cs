@@ -92,13 +92,24 @@ public abstract class Game : IDisposable
 		Click("selectUser_PlayBtn");
 	}
 
-	// A finger on the match's action button (a tap, or held that long) or, as finger 0, on the joystick (x, y in -1..1).
-	protected static void Tap(float hold = 0.05f)
+	// A tap of a finger on the match's action button.
+	protected static void Tap()
 	{
 		Input.SetTouch(1, One<MultiTouchButton>().GetComponent<GUITexture>().GetScreenRect().center);
-		Engine.Run(hold);
+		Engine.Run(0.05f);
 		Input.ReleaseTouch(1);
 		Engine.Run(0.1f);
+	}
+
+	// A thumb on the joystick: down at its centre, pushed to x, y (-1..1) and held that long, then lifted.
+	protected static void Stick(float x, float y, float seconds)
+	{
+		var stick = One<Joystick>().GetComponent<GUITexture>().GetScreenRect();
+		Input.SetTouch(0, stick.center);
+		Engine.Run(0.05f);
+		Input.SetTouch(0, stick.center + new Vector2(x * (stick.width / 2 - 1), y * (stick.height / 2 - 1)));
+		Engine.Run(seconds);
+		Input.ReleaseTouch(0);
 	}
 
 	// Plays the match that is starting as a player would, running up the pitch with the joystick and tapping the action
@@ -112,12 +123,7 @@ public abstract class Game : IDisposable
 			if (Referee.instance.halfTimeMenuWindow.activeInHierarchy) Click("skipButton", 0.5f);
 			else
 			{
-				var stick = One<Joystick>().GetComponent<GUITexture>().GetScreenRect();
-				Input.SetTouch(0, stick.center);
-				Engine.Run(0.05f);
-				Input.SetTouch(0, stick.center + new Vector2(0, stick.height / 2 - 1));
-				Engine.Run(1.5f);
-				Input.ReleaseTouch(0);
+				Stick(0, 1, 1.5f);
 				if (Engine.CurrentScene == GameConstants.gameScene) Tap();
 			}
 		}
@@ -155,10 +161,6 @@ public abstract class Game : IDisposable
 	protected static string Message() => Fenrinex.MessageBox.instance.transform.Find("Panel").gameObject.activeSelf ? Text("_message") : null;
 
 	protected static string Text(string name) => Find<Text>(name).text;
-
-	// Every visible text on the screen, one a line.
-	protected static string Screen() => string.Join("\n", Engine.AllObjects().Where(g => g.activeInHierarchy)
-		.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != "").Select(t => t.text));
 
 	// What the content server answers: its files, each by name and text, all others missing.
 	protected static void Serve(params (string file, string text)[] files)

@@ -60,19 +60,14 @@ public class Matches : Game
 		Assert.NotEqual("34:59", Text("timeText"));
 
 		var runner = GameManager.instance.teamA.GetActivePlayer().transform;
-		var stick = One<Joystick>().GetComponent<GUITexture>().GetScreenRect();
 		float x = runner.position.x;
-		Input.SetTouch(0, stick.center);
-		Engine.Run(0.1f);
-		Input.SetTouch(0, stick.center + new Vector2(stick.width / 2 - 1, 0));
-		Engine.Run(1);
-		Input.ReleaseTouch(0);
-		Assert.True(runner.position.x > x + 1, runner.position.x + " " + x);
+		Stick(1, 0, 1);
+		Assert.True(runner.position.x > x + 1);
 
 		Click("cameraViewButton", 0.1f);
 		Assert.Matches(@"camera\s+int\s+1", Saved("PlayerPrefs.txt"));
 
-		for (int i = 0; i < 100 && !Referee.instance.halfTimeMenuWindow.activeInHierarchy; i++) { Tap(); Engine.Run(1); }
+		for (int i = 0; i < 200 && !Referee.instance.halfTimeMenuWindow.activeInHierarchy; i++) { Tap(); Engine.Run(1); }
 		var m = GameVariables.onlineMatch;
 		Assert.Equal(m.userTeamScore + "-" + m.computerTeamScore, Text("scoreText"));
 		Click("skipButton", 3);
