@@ -77,17 +77,23 @@ static class Program
 				if (!stickHeld) { Input.SetTouch(0, stick.Value.center); RunFrames(1); stickHeld = true; }
 				Input.SetTouch(0, stick.Value.center + new Vector2(xy[0] * stick.Value.width / 2, xy[1] * stick.Value.height / 2));
 				break;
+			case "mouse":
+				// mouse X Y [BUTTON]: that button held at the screen point (X, Y); mouse up: released.
+				var m = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				if (m[0] == "up") Input.SetMouse(Input.mousePosition, false);
+				else Input.SetMouse(new Vector3(Number(m[0]), Number(m[1])), true, m.Length > 2 ? int.Parse(m[2]) : 0);
+				break;
 			case "tap":
 			case "hold":
 				var button = Controls.ActionButtonRect();
 				if (button == null) { Console.WriteLine("! no action button"); break; }
 				Input.SetTouch(1, button.Value.center);
 				if (cmd == "tap") RunFrames(3);
-				else Engine.Run(Seconds(rest));
+				else Engine.Run(Number(rest));
 				Input.ReleaseTouch(1);
 				break;
 			case "wait":
-				Engine.Run(Seconds(rest));
+				Engine.Run(Number(rest));
 				break;
 			case "show":
 				Show();
@@ -99,12 +105,12 @@ static class Program
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("! unknown command " + cmd + " (click, toggle, type, key, stick, tap, hold, wait, show, load, quit)");
+				Console.WriteLine("! unknown command " + cmd + " (click, toggle, type, key, stick, tap, hold, mouse, wait, show, load, quit)");
 				break;
 		}
 	}
 
-	static float Seconds(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+	static float Number(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 
 	static T Active<T>(string name) where T : Component =>
 		Engine.AllObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);

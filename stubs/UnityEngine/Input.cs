@@ -22,20 +22,21 @@ namespace UnityEngine
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		static Vector3 mouse, mouseSet;
 		static bool mouseHeld, mouseHeldSet, mouseWasHeld, mouseUsed;
+		static int mouseButton, mouseButtonSet;
 		// Finger id -> (position wanted, released); touches = this frame's touches.
 		static Dictionary<int, (Vector2 pos, bool released)> fingers = new Dictionary<int, (Vector2, bool)>();
 		static List<Touch> touches = new List<Touch>();
 
 		public static void PressKey(KeyCode k) => pressed.Add(k);
 		public static void SetAxis(string name, float v) => axes[name] = v;
-		public static void SetMouse(Vector3 pos, bool held) { mouseSet = pos; mouseHeldSet = held; mouseUsed = true; }
+		public static void SetMouse(Vector3 pos, bool held, int button = 0) { mouseSet = pos; mouseHeldSet = held; mouseButtonSet = button; mouseUsed = true; }
 		public static void SetTouch(int fingerId, Vector2 pos) => fingers[fingerId] = (pos, false);
 		public static void ReleaseTouch(int fingerId) { if (fingers.ContainsKey(fingerId)) fingers[fingerId] = (fingers[fingerId].pos, true); }
 
 		internal static void Reset()
 		{
 			pressed.Clear(); down.Clear(); axes.Clear(); fingers.Clear(); touches.Clear();
-			mouse = mouseSet = Vector3.zero; mouseHeld = mouseHeldSet = mouseWasHeld = mouseUsed = false;
+			mouse = mouseSet = Vector3.zero; mouseButton = mouseButtonSet = 0; mouseHeld = mouseHeldSet = mouseWasHeld = mouseUsed = false;
 			dragging.Clear();
 		}
 
@@ -43,6 +44,7 @@ namespace UnityEngine
 		{
 			down = pressed; pressed = new HashSet<KeyCode>();
 			mouseWasHeld = mouseHeld; mouseHeld = mouseHeldSet; mouse = mouseSet;
+			if (!mouseWasHeld) mouseButton = mouseButtonSet;
 			var last = touches.ToDictionary(t => t.fingerId);
 			touches = new List<Touch>();
 			foreach (var f in fingers.OrderBy(p => p.Key).ToArray())
@@ -65,9 +67,9 @@ namespace UnityEngine
 		public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0;
 		public static float GetAxisRaw(string name) => GetAxis(name);
 		public static Vector3 mousePosition => mouse;
-		public static bool GetMouseButton(int b) => b == 0 && mouseHeld;
-		public static bool GetMouseButtonDown(int b) => b == 0 && mouseHeld && !mouseWasHeld;
-		public static bool GetMouseButtonUp(int b) => b == 0 && !mouseHeld && mouseWasHeld;
+		public static bool GetMouseButton(int b) => b == mouseButton && mouseHeld;
+		public static bool GetMouseButtonDown(int b) => b == mouseButton && mouseHeld && !mouseWasHeld;
+		public static bool GetMouseButtonUp(int b) => b == mouseButton && !mouseHeld && mouseWasHeld;
 		public static int touchCount => touches.Count;
 		public static Touch GetTouch(int i) => touches[i];
 		public static Touch[] touchesArray => touches.ToArray();
