@@ -199,11 +199,11 @@ public class GoalAlertTrigger : MonoBehaviour {
 						int goalKeeperSkill = 1;
 						if(mySide == GoalSide.ComputerSide)
 						{
-							goalKeeperSkill = GameManager.instance.teamA.GetKeeperSkill();
+							goalKeeperSkill = GameManager.instance.teamB.GetKeeperSkill();
 						}
 						else
 						{
-							goalKeeperSkill = GameManager.instance.teamB.GetKeeperSkill();
+							goalKeeperSkill = GameManager.instance.teamA.GetKeeperSkill();
 						}
 						
 						// Example: attacker 5, keeper 3 gives difference 2, so 75 percent;

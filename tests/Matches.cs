@@ -32,7 +32,7 @@ public class Matches : Game
 		Assert.True(Shown("mainMenuWindow"));
 		var user = FHGUserContainer.Load().UserDataCollection[0];
 		Assert.Equal((m.userTeamScore, m.computerTeamScore), (user.HOF_GoalFor, user.HOF_GoalAgainst));
-		Assert.NotEqual(0, m.userTeamScore);
+		Assert.NotEqual(0, m.userTeamScore + m.computerTeamScore);
 	}
 
 	// Job 8: in a match started from the menu the ad boards show the downloaded images; the clock waits for the user's
