@@ -85,6 +85,23 @@ public class MatchRules : Game
 		Assert.True(new Vector2(thrower.x - at.x, thrower.z - at.z).magnitude < 1, thrower + " " + at);
 	}
 
+	// A shot from inside the circle is weighed as the shooter's attack against the defending keeper: a Major side
+	// shooting at a University keeper has the difference 4.
+	[Fact]
+	public void ShotOdds()
+	{
+		Tables();
+		GameVariables.onlineMatch = new Match(TeamOf(LeagueType.Major), TeamOf(LeagueType.University), Match.MatchType.Friendly, Gender.Male, true);
+		Load(GameConstants.gameScene, 1);
+		Assert.True(Until(() => Ball.transform.root.tag == StaticData.userTag, 6));
+		var shooter = Ball.transform.root.GetComponent<PlayerAI>();
+		Vector3 goal = ObjectReferenceList.instance.computerGoalPost.position;
+		shooter.transform.position = new Vector3(goal.x, 0, goal.z - 4);
+		shooter.ShootBall(110, new Vector2(0, 1));
+		Assert.True(Until(() => Log.Contains("Difference"), 3));
+		Assert.Contains("Difference 4,", Log);
+	}
+
 	// Who may take the ball: its holder only while held; nobody while a pass is locked out or the ball is too fast;
 	// else the taker's team gets the ball and the taker becomes its active player.
 	[Fact]
