@@ -63,7 +63,6 @@ static class Program
 				var f = Active<InputField>(p[0]);
 				if (f == null) { Console.WriteLine("! no active input field " + p[0]); break; }
 				f.text = p.Length > 1 ? p[1] : "";
-				f.onEndEdit.Invoke(f.text);
 				break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));

@@ -379,11 +379,10 @@ namespace UnityEngine
 		internal string scene;
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public bool allowSceneActivation = true;
 		internal void Advance()
 		{
 			if (progress < 0.9f) progress = Math.Min(0.9f, progress + 0.3f);
-			else if (allowSceneActivation) Engine.OperationReady(this);
+			else Engine.OperationReady(this);
 		}
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public bool activeSelf => m_active;
 		public bool activeInHierarchy => m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public bool CompareTag(string t) => tag == t;
 
 		public void SetActive(bool value)
 		{
@@ -104,24 +103,11 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 
-		public static GameObject Find(string name)
-		{
-			foreach (var g in Engine.AllObjects())
-				if (g.activeInHierarchy && g.transform.parent == null)
-				{
-					if (g.name == name) return g;
-					if (name.StartsWith(g.name + "/")) { var t = g.transform.Find(name.Substring(g.name.Length + 1)); if (t != null && t.gameObject.activeInHierarchy) return t.gameObject; }
-				}
-			foreach (var g in Engine.AllObjects()) if (g.activeInHierarchy && g.name == name) return g;
-			return null;
-		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			var l = new List<GameObject>();
 			foreach (var g in Engine.AllObjects()) if (g.activeInHierarchy && g.tag == tag) l.Add(g);
 			return l.ToArray();
 		}
-		public static GameObject FindWithTag(string tag) { var a = FindGameObjectsWithTag(tag); return a.Length > 0 ? a[0] : null; }
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 	}
 }

@@ -25,31 +25,19 @@ namespace UnityEngine
 			height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
 			return true;
 		}
-		public byte[] EncodeToPNG() => bytes;
-		public void Apply() { }
 	}
 
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-			new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name ?? "" };
-	}
-
-	public class Shader : Object
-	{
-		public static Shader Find(string name) => new Shader { name = name };
+			new Sprite { texture = texture, name = texture?.name ?? "" };
 	}
 
 	public class Material : Object
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Shader shader;
-		public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
-		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; shader = source.shader; name = source.name; }
 		public Material() { }
 	}
 
@@ -58,8 +46,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material[] materials = { new Material() };
 		public Material material { get => materials.Length > 0 ? materials[0] : null; set { if (materials.Length == 0) materials = new Material[1]; materials[0] = value; } }
-		public Material sharedMaterial { get => material; set => material = value; }
-		public bool isVisible => enabled && gameObject.activeInHierarchy;
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
@@ -69,7 +55,6 @@ namespace UnityEngine
 		internal static Camera current;
 		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5, depth;
 		public bool orthographic;
-		public Color backgroundColor;
 		// The first enabled camera tagged MainCamera.
 		public static Camera main
 		{
@@ -101,7 +86,6 @@ namespace UnityEngine
 			if (Math.Abs(v.z) < 1e-6f) return new Vector3(0, 0, 0);
 			return new Vector3((v.x / v.z / (ty * Aspect) + 1) / 2 * Screen.width, (v.y / v.z / ty + 1) / 2 * Screen.height, v.z);
 		}
-		public Vector3 WorldToViewportPoint(Vector3 w) { var s = WorldToScreenPoint(w); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
 		public Ray ScreenPointToRay(Vector3 s) => orthographic
 			? new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, 0)), transform.forward)
 			: new Ray(transform.position, transform.rotation * ViewDir(s));
@@ -121,44 +105,26 @@ namespace UnityEngine
 			float x = p.x * Screen.width - s.x * Screen.width / 2 + pixelInset.x, y = p.y * Screen.height - s.y * Screen.height / 2 + pixelInset.y;
 			return new Rect(x, y, w, h);
 		}
-		public bool HitTest(Vector3 screenPoint) => GetScreenRect().Contains(screenPoint);
 	}
 
-	public class Font : Object { }
-	public class GUIStyleState { public Color textColor = Color.black; public Texture2D background; }
+	public class GUIStyleState { public Color textColor = Color.black; }
 	public class GUIStyle
 	{
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState();
 		public int fontSize;
-		public Font font;
-		public bool wordWrap;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; font = other.font; wordWrap = other.wordWrap; }
 	}
 	public class GUISkin : Object
 	{
-		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle(), textField = new GUIStyle();
-		public Font font;
+		public GUIStyle label = new GUIStyle();
 	}
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
 	// Immediate-mode GUI: nothing is drawn and no button is ever pressed.
 	public static class GUI
 	{
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static GUISkin skin = new GUISkin();
-		public static Color color = Color.white;
-		public static int depth;
 		public static bool Button(Rect r, string text) => false;
-		public static bool Button(Rect r, string text, GUIStyle style) => false;
-		public static bool Button(Rect r, Texture image) => false;
-		public static bool Button(Rect r, Texture image, GUIStyle style) => false;
-		public static void Label(Rect r, string text) { }
-		public static void Label(Rect r, string text, GUIStyle style) { }
-		public static void Box(Rect r, string text) { }
 		public static void DrawTexture(Rect r, Texture t) { }
-		public static void DrawTexture(Rect r, Texture t, ScaleMode mode) { }
-		public static void DrawTexture(Rect r, Texture t, ScaleMode mode, bool alphaBlend) { }
 	}
 	public static class GUIUtility
 	{
@@ -196,25 +162,20 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, playOnAwake = true, mute;
-		public float volume = 1, pitch = 1;
+		public bool loop;
 		double startedAt = -1;
 		public bool isPlaying => startedAt >= 0 && clip != null && (loop || Engine.unscaledTime - startedAt < clip.length);
-		public float time => isPlaying ? (float)(Engine.unscaledTime - startedAt) % Math.Max(clip.length, 1e-6f) : 0;
 		public void Play() => startedAt = Engine.unscaledTime;
 		public void Stop() => startedAt = -1;
-		public void Pause() => startedAt = -1;
-		public void PlayOneShot(AudioClip c, float volumeScale = 1) { }
 	}
 
 	public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
 
 	public struct AnimatorStateInfo
 	{
-		public int shortNameHash, fullPathHash, nameHash;
+		public int shortNameHash, fullPathHash;
 		public float normalizedTime, length, speed;
 		public bool IsName(string name) => Animator.StringToHash(name) == shortNameHash;
-		public bool IsTag(string tag) => false;
 	}
 
 	public class Animator : Behaviour
@@ -222,7 +183,6 @@ namespace UnityEngine
 		Dictionary<int, object> parameters = new Dictionary<int, object>();
 		List<(string trigger, string message, float delay)> events = new List<(string, string, float)>();
 		public float speed = 1;
-		public bool applyRootMotion;
 
 		public static int StringToHash(string name)
 		{
@@ -244,28 +204,17 @@ namespace UnityEngine
 			foreach (var e in events)
 				if (e.trigger == name) { var m = e.message; Engine.After(e.delay, true, this, () => { if (gameObject.activeInHierarchy) gameObject.SendMessage(m, null, SendMessageOptions.DontRequireReceiver); }); }
 		}
-		public void SetTrigger(int id) => parameters[id] = true;
-		public void ResetTrigger(string name) => parameters[StringToHash(name)] = false;
 		public void SetBool(string name, bool v) { bool was = GetBool(name); parameters[StringToHash(name)] = v; if (v && !was) Fire(name); }
-		public void SetBool(int id, bool v) => parameters[id] = v;
 		public bool GetBool(string name) => Get<bool>(StringToHash(name));
-		public bool GetBool(int id) => Get<bool>(id);
 		public void SetFloat(string name, float v) => parameters[StringToHash(name)] = v;
-		public void SetFloat(int id, float v) => parameters[id] = v;
 		public float GetFloat(string name) => Get<float>(StringToHash(name));
-		public float GetFloat(int id) => Get<float>(id);
 		public void SetInteger(string name, int v) => parameters[StringToHash(name)] = v;
-		public void SetInteger(int id, int v) => parameters[id] = v;
-		public int GetInteger(string name) => Get<int>(StringToHash(name));
 		public bool IsInTransition(int layer) => false;
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { length = 1, speed = speed };
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => new AnimatorStateInfo();
-		public void SetLookAtWeight(float weight) { }
 		public void SetLookAtWeight(float weight, float body, float head = 1, float eyes = 0, float clamp = 0.5f) { }
 		public void SetLookAtPosition(Vector3 p) { }
 		public void SetIKPositionWeight(AvatarIKGoal goal, float w) { }
 		public void SetIKPosition(AvatarIKGoal goal, Vector3 p) { }
-		public void SetIKRotationWeight(AvatarIKGoal goal, float w) { }
-		public void SetIKRotation(AvatarIKGoal goal, Quaternion q) { }
 	}
 }

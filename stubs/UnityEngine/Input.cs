@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Input, Touch, TouchPhase and KeyCode. The state is set by the start and the tests
-// through PressKey, SetAxis, SetMouse, SetTouch and ReleaseTouch (the stand-in's own control surface).
+// through PressKey, SetMouse, SetTouch and ReleaseTouch (the stand-in's own control surface).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -13,13 +13,11 @@ namespace UnityEngine
 		public Vector2 position { get; internal set; }
 		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
-		public int tapCount => 1;
 	}
 
 	public static class Input
 	{
 		static HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
-		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		static Vector3 mouse, mouseSet;
 		static bool mouseHeld, mouseHeldSet, mouseWasHeld, mouseUsed;
 		static int mouseButton, mouseButtonSet;
@@ -28,14 +26,13 @@ namespace UnityEngine
 		static List<Touch> touches = new List<Touch>();
 
 		public static void PressKey(KeyCode k) => pressed.Add(k);
-		public static void SetAxis(string name, float v) => axes[name] = v;
 		public static void SetMouse(Vector3 pos, bool held, int button = 0) { mouseSet = pos; mouseHeldSet = held; mouseButtonSet = button; mouseUsed = true; }
 		public static void SetTouch(int fingerId, Vector2 pos) => fingers[fingerId] = (pos, false);
 		public static void ReleaseTouch(int fingerId) { if (fingers.ContainsKey(fingerId)) fingers[fingerId] = (fingers[fingerId].pos, true); }
 
 		internal static void Reset()
 		{
-			pressed.Clear(); down.Clear(); axes.Clear(); fingers.Clear(); touches.Clear();
+			pressed.Clear(); down.Clear(); fingers.Clear(); touches.Clear();
 			mouse = mouseSet = Vector3.zero; mouseButton = mouseButtonSet = 0; mouseHeld = mouseHeldSet = mouseWasHeld = mouseUsed = false;
 			dragging.Clear();
 		}
@@ -62,18 +59,14 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
-		public static bool GetKey(KeyCode k) => down.Contains(k);
-		public static bool GetKeyUp(KeyCode k) => false;
-		public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0;
-		public static float GetAxisRaw(string name) => GetAxis(name);
+		// No keyboard or gamepad here: the axes stay at rest.
+		public static float GetAxis(string name) => 0;
 		public static Vector3 mousePosition => mouse;
 		public static bool GetMouseButton(int b) => b == mouseButton && mouseHeld;
 		public static bool GetMouseButtonDown(int b) => b == mouseButton && mouseHeld && !mouseWasHeld;
 		public static bool GetMouseButtonUp(int b) => b == mouseButton && !mouseHeld && mouseWasHeld;
 		public static int touchCount => touches.Count;
 		public static Touch GetTouch(int i) => touches[i];
-		public static Touch[] touchesArray => touches.ToArray();
-		public static bool multiTouchEnabled = true;
 
 		// OnMouseOver / OnMouseDrag for colliders under the mouse (the camera's ray against their bounds).
 		static List<MonoBehaviour> dragging = new List<MonoBehaviour>();

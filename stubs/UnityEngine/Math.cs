@@ -8,9 +8,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
-		public static Vector2 one => new Vector2(1, 1);
-		public static Vector2 up => new Vector2(0, 1);
-		public static Vector2 right => new Vector2(1, 0);
 		public float magnitude => MathF.Sqrt(x * x + y * y);
 		public float sqrMagnitude => x * x + y * y;
 		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
@@ -22,7 +19,6 @@ namespace UnityEngine
 			float d = MathF.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
 			return d < 1e-15f ? 0 : MathF.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg;
 		}
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
@@ -46,9 +42,7 @@ namespace UnityEngine
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
-		public static Vector3 down => new Vector3(0, -1, 0);
 		public static Vector3 right => new Vector3(1, 0, 0);
-		public static Vector3 left => new Vector3(-1, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 		public static Vector3 back => new Vector3(0, 0, -1);
 		public float this[int i]
@@ -60,12 +54,10 @@ namespace UnityEngine
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public void Normalize() { this = normalized; }
-		public void Set(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public static Vector3 Project(Vector3 v, Vector3 n) { float d = Dot(n, n); return d < 1e-15f ? zero : n * Dot(v, n) / d; }
 		public static float Angle(Vector3 a, Vector3 b)
 		{
 			float d = MathF.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
@@ -77,7 +69,6 @@ namespace UnityEngine
 			Vector3 d = b - a; float m = d.magnitude;
 			return m <= maxDelta || m < 1e-6f ? b : a + d / m * maxDelta;
 		}
-		public static Vector3 ClampMagnitude(Vector3 v, float max) => v.sqrMagnitude > max * max ? v.normalized * max : v;
 		// Rotates a towards b by at most maxRadians, and changes its length by at most maxMag.
 		public static Vector3 RotateTowards(Vector3 a, Vector3 b, float maxRadians, float maxMag)
 		{
@@ -232,24 +223,17 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = MathF.PI, Deg2Rad = MathF.PI / 180f, Rad2Deg = 180f / MathF.PI, Infinity = float.PositiveInfinity, Epsilon = float.Epsilon;
+		public const float PI = MathF.PI, Deg2Rad = MathF.PI / 180f, Rad2Deg = 180f / MathF.PI;
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Abs(float v) => MathF.Abs(v);
 		public static int Abs(int v) => Math.Abs(v);
 		public static float Min(float a, float b) => a < b ? a : b;
-		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
-		public static int Max(int a, int b) => a > b ? a : b;
-		public static float Sqrt(float v) => MathF.Sqrt(v);
-		public static float Sin(float v) => MathF.Sin(v);
 		public static float Cos(float v) => MathF.Cos(v);
-		public static float Atan2(float y, float x) => MathF.Atan2(y, x);
-		public static float Sign(float v) => v >= 0 ? 1 : -1;
 		public static int CeilToInt(float v) => (int)MathF.Ceiling(v);
 		public static int FloorToInt(float v) => (int)MathF.Floor(v);
-		public static int RoundToInt(float v) => (int)MathF.Round(v, MidpointRounding.ToEven);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float MoveTowards(float a, float b, float d) => MathF.Abs(b - a) <= d ? b : a + MathF.Sign(b - a) * d;
 		public static float Repeat(float t, float len) => Clamp(t - MathF.Floor(t / len) * len, 0, len);
@@ -261,8 +245,6 @@ namespace UnityEngine
 			return to * t + from * (1f - t);
 		}
 		// Unity's critically damped spring (Game Programming Gems 4).
-		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime) =>
-			SmoothDamp(current, target, ref velocity, smoothTime, Infinity, Time.deltaTime);
 		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime, float maxSpeed) =>
 			SmoothDamp(current, target, ref velocity, smoothTime, maxSpeed, Time.deltaTime);
 		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime, float maxSpeed, float deltaTime)
@@ -292,12 +274,6 @@ namespace UnityEngine
 		public static Color yellow => new Color(1, 0.92f, 0.016f);
 		public static Color magenta => new Color(1, 0, 1);
 		public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-		public static Color clear => new Color(0, 0, 0, 0);
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
 		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 		public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
 		public static bool operator !=(Color x, Color y) => !(x == y);
@@ -327,7 +303,6 @@ namespace UnityEngine
 		public Vector2 center { get => new Vector2(x + width / 2, y + height / 2); set { x = value.x - width / 2; y = value.y - height / 2; } }
 		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
 		public bool Contains(Vector3 p) => Contains((Vector2)p);
-		public bool Overlaps(Rect o) => o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax;
 		public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
 		public static bool operator !=(Rect a, Rect b) => !(a == b);
 		public override bool Equals(object o) => o is Rect r && r == this;
@@ -362,10 +337,6 @@ namespace UnityEngine
 				}
 			return x;
 		}
-		public Vector3 MultiplyPoint3x4(Vector3 p) => new Vector3(
-			this[0, 0] * p.x + this[0, 1] * p.y + this[0, 2] * p.z + this[0, 3],
-			this[1, 0] * p.x + this[1, 1] * p.y + this[1, 2] * p.z + this[1, 3],
-			this[2, 0] * p.x + this[2, 1] * p.y + this[2, 2] * p.z + this[2, 3]);
 	}
 
 	public static class Random

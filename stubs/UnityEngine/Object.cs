@@ -31,28 +31,18 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
-		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null);
 		public static Object Instantiate(Object original) => Cloner.Clone(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation);
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (var go in Engine.AllObjects())
 				if (go.activeInHierarchy) { var c = go.GetComponent<T>(); if (c != null) return c; }
 			return null;
-		}
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			var list = new List<T>();
-			foreach (var go in Engine.AllObjects())
-				if (go.activeInHierarchy) list.AddRange(go.GetComponents<T>());
-			return list.ToArray();
 		}
 	}
 
@@ -63,13 +53,10 @@ namespace UnityEngine
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go.tag == t;
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type t) => go.GetComponent(t);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 		public void SendMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessage(method, value, o);
 	}
 
@@ -103,10 +90,7 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, m.call(this, value) as IEnumerator, method);
 		}
 		public void StopCoroutine(string method) => Engine.StopCoroutines(this, c => c.name == method);
-		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.routine == routine);
-		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
 		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
-		public void Invoke(string method, float time) => Engine.After(time, true, this, () => Engine.Call(this, method));
 		public static void print(object message) => Debug.Log(message);
 	}
 
@@ -121,8 +105,4 @@ namespace UnityEngine
 	}
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 }

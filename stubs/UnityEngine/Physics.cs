@@ -11,7 +11,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
 		public float mass = 1, drag, angularDrag = 0.05f;
 		public bool isKinematic, useGravity = true;
 		internal Vector3 force;
@@ -25,16 +25,12 @@ namespace UnityEngine
 				default: velocity += f; break;
 			}
 		}
-		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public void MovePosition(Vector3 p) => transform.position = p;
-		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
 	}
 
 	public abstract class Collider : Component
 	{
 		public bool isTrigger, enabled = true;
-		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+		public Rigidbody attachedRigidbody => gameObject.GetComponentInParent<Rigidbody>();
 		internal abstract Vector3 Extents { get; }
 		internal virtual Vector3 Center => Vector3.zero;
 		// World axis-aligned bounds of the (possibly rotated and scaled) shape.
@@ -63,16 +59,6 @@ namespace UnityEngine
 		internal override Vector3 Extents => Vector3.one * radius;
 		internal override Vector3 Center => center;
 	}
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center; public float radius = 0.5f, height = 2; public int direction = 1;
-		internal override Vector3 Extents { get { var e = Vector3.one * radius; e[direction] = Math.Max(radius, height / 2); return e; } }
-		internal override Vector3 Center => center;
-	}
-	public class MeshCollider : Collider
-	{
-		internal override Vector3 Extents => Vector3.one * 0.5f;
-	}
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 	public class CharacterController : Collider
 	{
@@ -80,42 +66,31 @@ namespace UnityEngine
 		internal override Vector3 Extents => new Vector3(radius, Math.Max(radius, height / 2), radius);
 		internal override Vector3 Center => center;
 		public Vector3 velocity { get; private set; }
-		public bool isGrounded => true;
 		public CollisionFlags Move(Vector3 motion)
 		{
 			transform.position += motion;
 			velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
 			return CollisionFlags.Below;
 		}
-		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return true; }
 	}
-
-	public struct ContactPoint { public Vector3 point, normal; }
 
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
-		public Rigidbody rigidbody => collider.attachedRigidbody;
 		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
-		public Vector3 relativeVelocity { get; internal set; }
-		public ContactPoint[] contacts { get; internal set; }
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
-		public float distance;
 		public Collider collider;
 		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
 	}
 
 	public struct Ray
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float d) => origin + direction * d;
 	}
 
 	public struct Bounds
@@ -152,11 +127,6 @@ namespace UnityEngine
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
-		{
-			hit = default;
-			return false;
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
 		{
 			hit = default;
 			return false;
@@ -240,10 +210,8 @@ namespace UnityEngine
 			}
 			else
 			{
-				Vector3 va = a.attachedRigidbody?.velocity ?? Vector3.zero, vb = b.attachedRigidbody?.velocity ?? Vector3.zero;
-				Vector3 point = (a.bounds.center + b.bounds.center) / 2;
-				Message(a.gameObject, "OnCollision" + phase, new Collision { collider = b, relativeVelocity = vb - va, contacts = new[] { new ContactPoint { point = point, normal = (a.bounds.center - b.bounds.center).normalized } } });
-				Message(b.gameObject, "OnCollision" + phase, new Collision { collider = a, relativeVelocity = va - vb, contacts = new[] { new ContactPoint { point = point, normal = (b.bounds.center - a.bounds.center).normalized } } });
+				Message(a.gameObject, "OnCollision" + phase, new Collision { collider = b });
+				Message(b.gameObject, "OnCollision" + phase, new Collision { collider = a });
 			}
 		}
 

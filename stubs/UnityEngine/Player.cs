@@ -12,15 +12,8 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float time => (float)Engine.time;
-		public static float unscaledTime => (float)Engine.unscaledTime;
-		public static float unscaledDeltaTime => Engine.FrameTime;
-		public static float realtimeSinceStartup => (float)Engine.unscaledTime;
-		public static float timeSinceLevelLoad => (float)Engine.time;
-		public static int frameCount => Engine.frame;
 		public static float timeScale = 1;
 	}
-
-	public enum RuntimePlatform { LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
 
 	public static class Application
 	{
@@ -31,9 +24,7 @@ namespace UnityEngine
 			get => dataPath;
 			set { dataPath = value; PlayerPrefs.cache = null; }
 		}
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 		public static bool isPlaying => true;
-		public static string loadedLevelName => Engine.CurrentScene;
 		public static void LoadLevel(string name) => Engine.RequestLoad(name, null);
 		public static AsyncOperation LoadLevelAsync(string name) { var op = new AsyncOperation(); Engine.RequestLoad(name, op); return op; }
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
@@ -51,7 +42,6 @@ namespace UnityEngine
 	{
 		public static int width => 1280;
 		public static int height => 720;
-		public static float dpi => 96;
 	}
 
 	public static class Debug
@@ -62,10 +52,7 @@ namespace UnityEngine
 		public static void Log(object message, Object context) => Write("Log", message);
 		public static void LogWarning(object message) => Write("Warning", message);
 		public static void LogError(object message) => Write("Error", message);
-		public static void LogError(object message, Object context) => Write("Error", message);
-		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c, float duration = 0) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
 		public static void DrawRay(Vector3 a, Vector3 d, Color c, float duration = 0) { }
 	}
 
@@ -99,27 +86,14 @@ namespace UnityEngine
 				(p.Value is float f ? f.ToString(System.Globalization.CultureInfo.InvariantCulture) : p.Value.ToString().Replace("\n", "\\n"))));
 		}
 		public static int GetInt(string key, int def = 0) => Prefs.TryGetValue(key, out var v) && v is int i ? i : def;
-		public static float GetFloat(string key, float def = 0) => Prefs.TryGetValue(key, out var v) && v is float f ? f : def;
-		public static string GetString(string key, string def = "") => Prefs.TryGetValue(key, out var v) && v is string s ? s : def;
 		public static void SetInt(string key, int v) => Set(key, v);
-		public static void SetFloat(string key, float v) => Set(key, v);
-		public static void SetString(string key, string v) => Set(key, v);
-		public static bool HasKey(string key) => Prefs.ContainsKey(key);
-		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
 	}
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name;
-	}
-
 	public static class SceneManager
 	{
 		public static void LoadScene(string name) => Engine.RequestLoad(name, null);
-		public static AsyncOperation LoadSceneAsync(string name) => Application.LoadLevelAsync(name);
-		public static Scene GetActiveScene() => new Scene { name = Engine.CurrentScene };
 	}
 }

@@ -15,10 +15,7 @@ namespace UnityEngine
 		public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value.normalized; }
 		public Transform parent { get => m_parent; set => SetParent(value, true); }
 		public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
-		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
 
 		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -50,7 +47,6 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale => m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale);
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
 		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
@@ -67,7 +63,6 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		public void Translate(Vector3 v) => Translate(v, Space.Self);
 		public void Translate(Vector3 v, Space space) => position += space == Space.Self ? TransformDirection(v) : v;
@@ -140,12 +135,12 @@ namespace UnityEngine
 
 	public class RectTransform : Transform
 	{
-		public Vector2 sizeDelta = new Vector2(100, 100), anchoredPosition, anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
+		public Vector2 sizeDelta = new Vector2(100, 100), pivot = new Vector2(0.5f, 0.5f);
 		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
 		internal override void CopyFrom(Transform t)
 		{
 			base.CopyFrom(t);
-			if (t is RectTransform r) { sizeDelta = r.sizeDelta; anchoredPosition = r.anchoredPosition; anchorMin = r.anchorMin; anchorMax = r.anchorMax; pivot = r.pivot; }
+			if (t is RectTransform r) { sizeDelta = r.sizeDelta; pivot = r.pivot; }
 		}
 	}
 }
