@@ -68,7 +68,7 @@ static class Program
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
 				break;
 			case "stick":
-				var xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+				var xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(Number).ToArray();
 				var stick = Controls.JoystickRect();
 				if (stick == null) { Console.WriteLine("! no joystick"); break; }
 				if (xy[0] == 0 && xy[1] == 0) { Input.ReleaseTouch(0); stickHeld = false; break; }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 
 /// <summary>
@@ -64,9 +62,6 @@ public static class Layout {
 	static object Make(Type type, string name, GameObject owner) {
 		if(type.IsArray) {
 			return IsObjectType(type.GetElementType()) ? Array.CreateInstance(type.GetElementType(), 0) : null;
-		}
-		if(type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) {
-			return IsObjectType(type.GetGenericArguments()[0]) ? Activator.CreateInstance(type) : null;
 		}
 		object asset = Placeholder(type, name);
 		if(asset != null) {

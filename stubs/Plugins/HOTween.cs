@@ -40,9 +40,7 @@ namespace Holoville.HOTween
 				Func<object> get = () => pi != null ? pi.GetValue(target) : fi.GetValue(target);
 				Action<object> set = v => { if(pi != null) pi.SetValue(target, v); else fi.SetValue(target, v); };
 				object from = get(), to = p.Value;
-				if(from is Vector3) t.setters.Add(k => set((Vector3)from + ((Vector3)to - (Vector3)from) * k));
-				else if(from is float) t.setters.Add(k => set((float)from + (Convert.ToSingle(to) - (float)from) * k));
-				else throw new ArgumentException("HOTween: cannot tween a " + from.GetType().Name);
+				t.setters.Add(k => set((Vector3)from + ((Vector3)to - (Vector3)from) * k));
 			}
 			HOTweenRunner.Get().tweens.Add(t);
 			return t;
