@@ -69,12 +69,14 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stops or restarts the clock and the ball; with players set, the players too.
+	/// Stops or restarts the clock; with players set, the players and the ball too. A restart always
+	/// releases the ball, a pause without players leaves it running.
 	/// </summary>
 	public void PauseGame(bool pause, bool players)
 	{
 		Referee.instance.isGamePause = pause;
-		ObjectReferenceList.instance.theBallComponent.PauseBall(pause);
+		if (players || !pause)
+			ObjectReferenceList.instance.theBallComponent.PauseBall(pause);
 		if (players)
 		{
 			teamA.ActivatePlayers(!pause);
@@ -98,11 +100,13 @@ public class GameManager : MonoBehaviour {
 	{
 		TeamManager tm = GetTeam(teamTag);
 		ResetAllPlayersPosition();
-		PauseGame(true, true);
 		Vector3 centre = field.GetCenterInSpace();
 		centre.y = 0;
 		PlayerAI p = tm.PlaceAPlayer(centre);
 		GiveBall(p, tm.opponentTeam.GetTeamGoalPost().position);
+		// The ball is held too, so a shot left from the play before cannot take it; the first
+		// shot lifts the hold before its kick lands.
+		PauseGame(true, true);
 		isCenterring = true;
 		if (!tm.isUserTeam)
 			StartCoroutine(ComputerCenterPass(p));

@@ -561,8 +561,9 @@ public class MovementControler : MonoBehaviour {
     }
 
     IEnumerator IEShootEvent() {
-        // Without a pending shot, the call does nothing.
-        if (!isReadyToShoot) {
+        // Without a pending shot, or once the ball is no longer with this player, the call does
+        // nothing.
+        if (!isReadyToShoot || ObjectReferenceList.instance.theBall.transform.root != transform) {
             yield break;
         }
         StopCoroutine("GlobalShootingReseter");

@@ -834,6 +834,9 @@ public class PlayerAI : MonoBehaviour
 	IEnumerator BallOutSideBoundaryResetter ()
 	{
 		yield return new WaitForSeconds (0.5f);
+		// A restart that half time has ended meanwhile is not resumed.
+		if (!BallOutSideBoundary.instance.isInverseChecking)
+			yield break;
 		GameManager.instance.PauseGame (false, true);
 		BallOutSideBoundary.instance.isInverseChecking = false;
 	}

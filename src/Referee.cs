@@ -562,8 +562,10 @@ public class Referee : MonoBehaviour {
     #region Half Time 
     void RegisterHalfTimeEvent()
     {
-        // Drops any queued foul or goal event before the break.
+        // Drops any queued foul or goal event before the break, and ends a ball-out restart still
+        // waiting for its throw or its reset, so neither can restart the clock in the break.
         taskPipe.CancelJobs();
+        BallOutSideBoundary.instance.isInverseChecking = false;
         if (isHalfTimeWorking == false)
             StartCoroutine(OnHalfTime());
     }

@@ -86,9 +86,10 @@ public class MatchRules : Game
 	}
 
 	// A shot from inside the circle is weighed as the shooter's attack against the defending keeper: a Major side
-	// shooting at a University keeper has the difference 4.
+	// shooting at a University keeper has the difference 4. The shot scores: the ball runs on into the goal until its
+	// net stops it, and no ball out follows the goal.
 	[Fact]
-	public void ShotOdds()
+	public void ShotOnGoal()
 	{
 		Tables();
 		GameVariables.onlineMatch = new Match(TeamOf(LeagueType.Major), TeamOf(LeagueType.University), Match.MatchType.Friendly, Gender.Male, true);
@@ -98,8 +99,82 @@ public class MatchRules : Game
 		Vector3 goal = ObjectReferenceList.instance.computerGoalPost.position;
 		shooter.transform.position = new Vector3(goal.x, 0, goal.z - 4);
 		shooter.ShootBall(110, new Vector2(0, 1));
-		Assert.True(Until(() => Log.Contains("Difference"), 3));
+		var banner = InGameBanner.instance.infoText;
+		float deepest = 0;
+		Assert.False(Until(() => (deepest = Mathf.Max(deepest, Ball.transform.position.z)) > 0 && banner.isActiveAndEnabled && banner.text == "OUTSIDE", 4));
+		Assert.Equal("1-0", Text("scoreText"));
+		Assert.InRange(deepest, 16.8f, 17.3f);
 		Assert.Contains("Difference 4,", Log);
+	}
+
+	// A ball-out restart still waiting for the user's throw when the first half ends goes with the break: a tap in the
+	// break neither starts the clock nor ends the match, and the second half starts after the skip.
+	[Fact]
+	public void HalfTimeAfterBallOut()
+	{
+		StartMatch(Match.MatchType.Friendly);
+		for (int i = 0; i < 120 && string.CompareOrdinal(Text("timeText"), "02:") > 0; i++) { Tap(); Engine.Run(1); }
+		// A computer's player puts it out over a side line; the user's thrower waits for the stick.
+		bool placed = false;
+		Assert.True(Until(() =>
+		{
+			if (!placed)
+			{
+				var ball = ObjectReferenceList.instance.theBallComponent;
+				ball.FreeBall();
+				Ball.transform.parent = GameManager.instance.teamB.GetActivePlayer().GetBallHolder();
+				ball.SetBallPosition(new Vector3(20, 0, 0));
+				placed = Ball.transform.position.x == 20;
+			}
+			return Ball.transform.root.tag == StaticData.userTag && !Ball.transform.root.GetComponent<MovementControler>().enabled;
+		}, 5));
+		Assert.True(Until(() => Referee.instance.halfTimeMenuWindow.activeInHierarchy, 8));
+		Tap();
+		Engine.Run(2);
+		Assert.Equal("00:00", Text("timeText"));
+		Click("skipButton", 4);
+		Assert.StartsWith("34:", Text("timeText"));
+	}
+
+	// A shot still pending when a restart hands the ball on never lands: not another player's on a shootout kicker's
+	// ball, nor the new holder's own on the centre pass, which the user's tap then plays.
+	[Fact]
+	public void PendingShotAfterRestart()
+	{
+		StartMatch(Match.MatchType.PenaltyShootout, false);
+		Assert.True(Until(() => Text("penaltyCountDownTxt") == "5", 8));
+		var kicker = Ball.transform.root;
+		Engine.AllObjects().First(g => g.tag == StaticData.computerTag && g.GetComponent<PlayerAI>() != null)
+			.GetComponent<MovementControler>().ShootBall(500, Vector3.forward, false);
+		Engine.Run(1);
+		Assert.Same(kicker, Ball.transform.root);
+
+		Quit();
+		StartMatch(Match.MatchType.Friendly);
+		Assert.True(Until(() => Ball.transform.root.tag == StaticData.userTag, 6));
+		var holder = Ball.transform.root;
+		holder.GetComponent<MovementControler>().ShootBall(500, Vector3.forward, false);
+		Engine.Run(1.5f);
+		Assert.Same(holder, Ball.transform.root);
+		Tap();
+		Assert.True(Until(() => Ball.transform.parent == null, 1));
+	}
+
+	// A ball on the ground straight in front of a goal has its keeper dive to the front, and the keepers keep to their
+	// goal through play.
+	[Fact]
+	public void Keepers()
+	{
+		StartMatch(Match.MatchType.Friendly);
+		Assert.True(Until(() => Ball.transform.root.tag == StaticData.userTag, 6));
+		Engine.Run(0.2f);
+		Vector3 goal = ObjectReferenceList.instance.computerGoalPost.position;
+		ObjectReferenceList.instance.theBallComponent.SetBallPosition(new Vector3(goal.x, 0, goal.z - 1.5f));
+		Engine.Run(0.2f);
+		var keepers = new[] { ObjectReferenceList.instance.userGoalKeeper, ObjectReferenceList.instance.computerGoalKeeper };
+		Assert.True(keepers[1].GetComponent<Animator>().GetBool("Front"));
+		for (int i = 0; i < 10; i++) { Tap(); Engine.Run(1); }
+		Assert.All(keepers, k => Assert.InRange(k.transform.position.x, -1.1f, 1.1f));
 	}
 
 	// Who may take the ball: its holder only while held; nobody while a pass is locked out or the ball is too fast;

@@ -167,27 +167,39 @@ public static class GameSceneLayout {
 		return Layout.Path("Stadiums/" + name);
 	}
 
-	// end is -1 for the low z end, 1 for the high; the box is turned to face the field.
+	// end is -1 for the low z end, 1 for the high; the box is turned to face the field. Its net (back
+	// and sides, just outside the box) stops the ball; the alert zone in front sits at the ball's height.
 	static Transform Goal(string name, int end, GoalAlertTrigger.GoalSide side)
 	{
 		GameObject goal = Place(name, 0, 0.5f, 16.6f * end);
 		goal.transform.rotation = Quaternion.Euler(0, end > 0 ? 180 : 0, 0);
 		goal.AddComponent<BoxCollider>().size = new Vector3(3.7f, 1, 1.2f);
 		goal.AddComponent<GoalTrigger>();
+		Net(name + "/Net/Back", 0, -0.85f, 4.7f, 0.5f);
+		Net(name + "/Net/Left", -2.1f, 0, 0.5f, 1.2f);
+		Net(name + "/Net/Right", 2.1f, 0, 0.5f, 1.2f);
 		GameObject alert = Layout.Path(name + "/GoalAlert");
-		alert.transform.localPosition = new Vector3(0, 0.5f, 1.35f);
+		alert.transform.localPosition = new Vector3(0, -0.45f, 1.35f);
 		BoxCollider zone = alert.AddComponent<BoxCollider>();
+		zone.center = new Vector3(0, 0.95f, 0);
 		zone.size = new Vector3(5, 2, 1.5f);
 		zone.isTrigger = true;
 		alert.AddComponent<GoalAlertTrigger>().mySide = side;
 		return goal.transform;
 	}
 
+	static void Net(string path, float x, float z, float width, float depth)
+	{
+		GameObject net = Layout.Path(path);
+		net.transform.localPosition = new Vector3(x, 0, z);
+		net.AddComponent<BoxCollider>().size = new Vector3(width, 1, depth);
+	}
+
 	static GoalKeeperController Keeper(string name, int end)
 	{
+		// The keeper moves sideways in its own space, so only its mesh is turned to face the field.
 		GameObject keeper = Place(name, 0, 0, 15.5f * end);
-		keeper.transform.rotation = Quaternion.Euler(0, end > 0 ? 180 : 0, 0);
-		Mesh(name + "/polySurface3", 2);
+		Mesh(name + "/polySurface3", 2).transform.localRotation = Quaternion.Euler(0, end > 0 ? 180 : 0, 0);
 		keeper.AddComponent<Animator>();
 		return keeper.AddComponent<GoalKeeperController>();
 	}

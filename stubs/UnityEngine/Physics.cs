@@ -1,5 +1,6 @@
 // Stands in for Unity's physics, plainly: Rigidbody under gravity and forces on the ground plane y = 0, colliders
-// that overlap by their world bounds and send the trigger and collision messages, CharacterController.Move,
+// that overlap by their world bounds and send the trigger and collision messages, bodies and characters stopped at
+// the face of a solid collider that does not move, CharacterController.Move,
 // Physics.SphereCast (finds nothing), Bounds and Ray.
 using System;
 using System.Collections.Generic;
@@ -68,6 +69,7 @@ namespace UnityEngine
 		public Vector3 velocity { get; private set; }
 		public CollisionFlags Move(Vector3 motion)
 		{
+			motion = Physics.Blocked(bounds, motion);
 			transform.position += motion;
 			velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
 			return CollisionFlags.Below;
@@ -141,8 +143,34 @@ namespace UnityEngine
 			return l;
 		}
 
+		// The solid colliders that do not move, as of the last physics step.
+		static List<Bounds> walls = new List<Bounds>();
+
+		// The motion cut short on x and z where it would take the bounds into a wall they are not already in: they
+		// stop at its face.
+		internal static Vector3 Blocked(Bounds from, Vector3 motion)
+		{
+			foreach (var w in walls)
+			{
+				var to = from;
+				to.center += motion;
+				if (Overlap(from, w) || !Overlap(to, w)) continue;
+				for (int k = 0; k < 3; k += 2)
+					if (from.max[k] <= w.min[k]) motion[k] = Math.Min(motion[k], w.min[k] - from.max[k]);
+					else if (from.min[k] >= w.max[k]) motion[k] = Math.Max(motion[k], w.max[k] - from.min[k]);
+			}
+			return motion;
+		}
+
+		// Overlap with some depth on every axis; faces that only touch do not count.
+		static bool Overlap(Bounds a, Bounds b) =>
+			a.min.x < b.max.x && a.max.x > b.min.x && a.min.y < b.max.y && a.max.y > b.min.y && a.min.z < b.max.z && a.max.z > b.min.z;
+
 		internal static void Step(float dt)
 		{
+			walls.Clear();
+			foreach (var c in Colliders())
+				if (!c.isTrigger && !(c is CharacterController) && c.attachedRigidbody == null) walls.Add(c.bounds);
 			var colliders = new List<Collider>();
 			foreach (var g in Engine.objects.ToArray())
 			{
@@ -155,8 +183,12 @@ namespace UnityEngine
 				rb.velocity += rb.force * dt;
 				rb.force = Vector3.zero;
 				rb.velocity *= Math.Max(0, 1 - rb.drag * dt);
-				g.transform.position += rb.velocity * dt;
 				var col = g.GetComponent<Collider>();
+				Vector3 want = rb.velocity * dt, move = col != null && !col.isTrigger ? Blocked(col.bounds, want) : want, v0 = rb.velocity;
+				if (move.x != want.x) v0.x = 0;
+				if (move.z != want.z) v0.z = 0;
+				rb.velocity = v0;
+				g.transform.position += move;
 				float bottom = col != null && !col.isTrigger ? col.bounds.min.y : g.transform.position.y;
 				if (bottom < 0)
 				{
