@@ -1571,6 +1571,7 @@ public class MainMenuGUI : MonoBehaviour
 		{
 			// Continuing a cup opens the schedule on the cup's current day.
 			UpdateCupScheduleWindow(GameVariables.currentUser.cup.curDay);
+			dayToWatch = GameVariables.currentUser.cup.curDay;
 			SwitchToWindow(fhgCupScheduleWindow);
 		}
 	}

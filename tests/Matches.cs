@@ -179,6 +179,8 @@ public class Matches : Game
 		Assert.Equal("Do you want to continue previous CUP?", Message());
 		Click("yes");
 		Assert.Equal(("Group Round", "Day 2"), (Text("cup_titleTxt"), Text("cup_scheduleDayTxt")));
+		Click("cup_prevDay");
+		Assert.Equal("Day 1", Text("cup_scheduleDayTxt"));
 	}
 
 	static string[] Texts(string parent) => Find<Transform>(parent).GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
