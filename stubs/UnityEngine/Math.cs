@@ -341,7 +341,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random(0);
+		// Seeded afresh at each launch, as Unity is; InitState sets the seed.
+		static System.Random rng = new System.Random();
 		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
