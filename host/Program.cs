@@ -47,7 +47,7 @@ static class Program
 		switch (cmd)
 		{
 			case "click":
-				var b = Active<Button>(rest) ?? Engine.AllObjects().Where(g => g.activeInHierarchy && g.GetComponentsInChildren<Text>().Any(x => x.text == rest))
+				var b = Active<Button>(rest) ?? Engine.AllObjects().Where(g => Shown(g.transform) && g.GetComponentsInChildren<Text>().Any(x => x.text == rest))
 					.Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x != null); // or by its label (the drop-down's items)
 				if (b == null) Console.WriteLine("! no active button " + rest);
 				else if (!b.interactable) Console.WriteLine("! button " + rest + " is not interactable");
@@ -112,7 +112,10 @@ static class Program
 	static float Number(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 
 	static T Active<T>(string name) where T : Component =>
-		Engine.AllObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+		Engine.AllObjects().Where(g => g.name == name && Shown(g.transform)).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+
+	// Whether show lists the object: active, and neither it nor a parent tweened to zero scale (a hidden window).
+	static bool Shown(Transform t) => t == null || t.gameObject.activeInHierarchy && t.localScale != Vector3.zero && Shown(t.parent);
 
 	// The visible windows: for each active object under a root, its texts, buttons, toggles and input fields.
 	static void Show()
