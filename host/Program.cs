@@ -49,7 +49,8 @@ static class Program
 			case "click":
 				var b = Active<Button>(rest) ?? Engine.AllObjects().Where(g => Shown(g.transform) && g.GetComponentsInChildren<Text>().Any(x => x.text == rest))
 					.Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x != null); // or by its label (the drop-down's items)
-				if (b == null) Console.WriteLine("! no active button " + rest);
+				if (b == null && GUI.buttons.Contains(rest)) GUI.Press(rest); // an OnGUI button, by its text
+				else if (b == null) Console.WriteLine("! no active button " + rest);
 				else if (!b.interactable) Console.WriteLine("! button " + rest + " is not interactable");
 				else b.Press();
 				break;
@@ -117,7 +118,8 @@ static class Program
 	// Whether show lists the object: active, and neither it nor a parent tweened to zero scale (a hidden window).
 	static bool Shown(Transform t) => t == null || t.gameObject.activeInHierarchy && t.localScale != Vector3.zero && Shown(t.parent);
 
-	// The visible windows: for each active object under a root, its texts, buttons, toggles and input fields.
+	// The visible windows: for each active object under a root, its texts, buttons, toggles and input fields; then
+	// the buttons the last OnGUI drew.
 	static void Show()
 	{
 		foreach (var root in Engine.AllObjects().Where(g => g.transform.parent == null && g.activeInHierarchy))
@@ -133,6 +135,7 @@ static class Program
 				if (lines.Count > 0) Print(root.name + "/" + child.name, lines);
 			}
 		}
+		if (GUI.buttons.Count > 0) Print("OnGUI", GUI.buttons.Select(x => "button " + Quote(x)).ToList());
 		var box = Fenrinex.MessageBox.instance;
 		var panel = box != null ? box.transform.Find("Panel") : null;
 		if (panel != null && panel.gameObject.activeInHierarchy)

@@ -46,4 +46,18 @@ public class Dev : Game
 		Assert.Contains("Wait ended", Log);
 		Assert.DoesNotContain("Error:", Log);
 	}
+
+	// FBTest after the menu has started the SDK: its OnGUI Login button signs in and logs the id and the name.
+	[Fact]
+	public void FacebookLoginButton()
+	{
+		System.Environment.SetEnvironmentVariable("FH_FB_USER_ID", "4242");
+		System.Environment.SetEnvironmentVariable("FH_FB_USER_NAME", "Ann Lee");
+		ToMainMenu();
+		Load("FBTest");
+		GUI.Press("Login");
+		Engine.Run(0.5f);
+		Assert.Matches(@"Log: 4242\s+Log: Ann Lee", Log);
+		Assert.Empty(GUI.buttons);
+	}
 }

@@ -78,7 +78,9 @@ namespace UnityEngine
 			foreach (var mb in scripts.ToArray())
 				if (mb.loop[2] != null && mb.started && Live(mb) && mb.GetComponent<Animator>() != null) Call(mb, mb.loop[2], 0);
 			ForScripts(3);
+			GUI.buttons.Clear();
 			ForScripts(4);
+			GUI.pressed = null;
 			foreach (var c in coroutines.ToArray())
 				if (!c.done && c.wait is WaitForEndOfFrame) Step(c);
 			Input.MouseMessages();

@@ -118,12 +118,16 @@ namespace UnityEngine
 		public GUIStyle label = new GUIStyle();
 	}
 
-	// Immediate-mode GUI: nothing is drawn and no button is ever pressed.
+	// Immediate-mode GUI: nothing is drawn. The texts of the buttons drawn in the last OnGUI are kept, and a button
+	// pressed by its text (Press) answers true when the next OnGUI draws it.
 	public static class GUI
 	{
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static GUISkin skin = new GUISkin();
-		public static bool Button(Rect r, string text) => false;
+		public static readonly List<string> buttons = new List<string>();
+		internal static string pressed;
+		public static void Press(string text) => pressed = text;
+		public static bool Button(Rect r, string text) { buttons.Add(text); return text == pressed; }
 		public static void DrawTexture(Rect r, Texture t) { }
 	}
 	public static class GUIUtility
