@@ -38,6 +38,10 @@ public class Dev : Game
 		var first = File.ReadAllLines(Path.Combine(Data, "Attack-F22.txt"))[0].Split(',');
 		Assert.Equal(new[] { "20", "20", "6" }, first.Take(3).OrderBy(x => x));
 		Assert.Equal(96, first.Count(x => x != ""));
+		// Its Defence grid: four players a ball cell.
+		Load("GridBuilderDefence");
+		Click("Save");
+		Assert.Equal(128, File.ReadAllLines(Path.Combine(Data, "Defence-F22.txt"))[0].Split(',').Count(x => x != ""));
 
 		// The monitors run without an error.
 		foreach (var s in new[] { "TimeTest", "ButtonTesting", "moveTest", "HoTweenTest", "HoTweenGUI", "FBTest", "AssertainTest",

@@ -4,11 +4,12 @@ using UnityEngine.Events;
 
 /// <summary>
 /// The formation grid tool over the pitch (22 by 32, the game scene's): a top-down camera, the mat
-/// that takes right clicks, three draggable players and the ball holder, and its buttons.
+/// that takes right clicks, the draggable players (three for the Attack grid, four for the Defence grid) and the
+/// ball holder, and its buttons.
 /// </summary>
 public static class GridBuilderScene
 {
-	public static void Build()
+	public static void Build(GridBuilder.GridType type)
 	{
 		GameObject cam = Layout.Path("Main Camera");
 		cam.tag = "MainCamera";
@@ -22,14 +23,14 @@ public static class GridBuilderScene
 		Layout.Add<BoxCollider>("Mat");
 
 		GridBuilder gb = Layout.Path("GridBuilder").AddComponent<GridBuilder>();
-		gb.gridType = GridBuilder.GridType.Attack;
+		gb.gridType = type;
 		gb.formation = TeamFormation.F22;
 		gb.bottomLeftCorner = Layout.Path("GridBuilder/bottomLeftCorner").transform;
 		gb.bottomLeftCorner.position = new Vector3(-11f, 0f, -16f);
 		gb.topRightCorner = Layout.Path("GridBuilder/topRightCorner").transform;
 		gb.topRightCorner.position = new Vector3(11f, 0f, 16f);
 		gb.gridElement = Layout.Path("GridBuilder/gridElement");
-		gb.players = new Transform[3];
+		gb.players = new Transform[type == GridBuilder.GridType.Attack ? 3 : 4];
 		for(int i = 0; i < gb.players.Length; i++)
 		{
 			gb.players[i] = Layout.Add<MouseMoveScript>("Players/Player" + (i + 1)).transform;

@@ -14,7 +14,8 @@ public static class Scenes {
 		Engine.RegisterScene("TkTrophyTest", TkTrophyTestScene.Build);
 		Engine.RegisterScene("ChampionshipTest", ChampionshipTestScene.Build);
 		Engine.RegisterScene("XMLTest", XMLTestScene.Build);
-		Engine.RegisterScene("GridBuilder", GridBuilderScene.Build);
+		Engine.RegisterScene("GridBuilder", () => GridBuilderScene.Build(GridBuilder.GridType.Attack));
+		Engine.RegisterScene("GridBuilderDefence", () => GridBuilderScene.Build(GridBuilder.GridType.Defence));
 		Engine.RegisterScene("TimeTest", TimeTestScene.Build);
 		Engine.RegisterScene("ButtonTesting", ButtonTestingScene.Build);
 		Engine.RegisterScene("moveTest", MoveTestScene.Build);
