@@ -35,6 +35,17 @@ public class Matches : Game
 		Assert.NotEqual(0, m.userTeamScore + m.computerTeamScore);
 	}
 
+	// The menu's quick match: Australia against Belgium, women, a friendly, played to its summary.
+	[Fact]
+	public void QuickMatch()
+	{
+		ToMainMenu();
+		Click("mm_quickMatchBtn");
+		var m = PlayMatch();
+		Assert.Equal(("Australia", "Belgium", Gender.Female, Match.MatchType.Friendly), (m.userTeamName, m.computerTeamName, m.gender, m.matchType));
+		Assert.Equal(("Australia vs. Belgium", m.userTeamScore + "-" + m.computerTeamScore), (Text("msum_countryNamesTxt"), Text("msum_scoreBoardTxt")));
+	}
+
 	// Job 8: in a match started from the menu the ad boards show the downloaded images; the clock waits for the user's
 	// centre pass, the action button passes, the joystick runs the active player, the camera view is kept; at the
 	// first half's end the break is skipped to a fresh clock; the score board follows the goals to the game over,

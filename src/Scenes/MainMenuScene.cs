@@ -58,7 +58,9 @@ public static class MainMenuScene
 		combo.itemPrefab = Put<Button>("Prefabs/itemPrefab").gameObject;
 		Put<Text>("Prefabs/itemPrefab/Text");
 
-		// Main menu: the sound button's image and the Facebook side window with its share options.
+		// Main menu: the quick match button (wired in the editor), the sound button's image and the Facebook side
+		// window with its share options.
+		Put<Button>("Canvas/mainMenuWindow/mm_quickMatchBtn").onClick.AddListener(g.QuickMatch);
 		g.mm_soundBtn.gameObject.AddComponent<Image>();
 		g.mm_miniFacebookWindow.gameObject.AddComponent<Animator>();
 		Into(g.mm_miniFacebookWindow, g.mm_loginWithFbBtn, g.mm_minifacebook_options);
