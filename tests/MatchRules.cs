@@ -102,6 +102,23 @@ public class MatchRules : Game
 		Assert.Contains("Difference 4,", Log);
 	}
 
+	// PlayerAI's obstacle check: its sphere cast from a player's chest reports another player 1.5 ahead within the
+	// stopping distance, and neither the caster nor anything on a clear way.
+	[Fact]
+	public void PlayerInTheWay()
+	{
+		StartMatch(Match.MatchType.Friendly);
+		var players = Engine.AllObjects().Where(g => g.activeInHierarchy && g.GetComponent<PlayerAI>() != null).ToArray();
+		players[0].transform.position = new Vector3(10, 0, 0);
+		players[1].transform.position = new Vector3(10, 0, 1.5f);
+		Engine.Run(0.05f);
+		Vector3 chest = players[0].transform.position + Vector3.up, way = players[1].transform.position - players[0].transform.position;
+		float stop = StaticData.minimumObstackleStoppingDistance;
+		Assert.True(Physics.SphereCast(chest, 0.5f, way, out RaycastHit hit, stop));
+		Assert.Same(players[1], hit.transform.gameObject);
+		Assert.False(Physics.SphereCast(chest, 0.5f, -way, out hit, stop));
+	}
+
 	// Who may take the ball: its holder only while held; nobody while a pass is locked out or the ball is too fast;
 	// else the taker's team gets the ball and the taker becomes its active player.
 	[Fact]
@@ -116,7 +133,7 @@ public class MatchRules : Game
 		Assert.False(ball.SetParent(rival));
 		Assert.True(ball.SetParent(holder));
 		// Free, and where no player stands.
-		var players = Engine.AllObjects().Where(g => g.GetComponent<PlayerAI>() != null).ToArray();
+		var players = Engine.AllObjects().Where(g => g.activeInHierarchy && g.GetComponent<PlayerAI>() != null).ToArray();
 		ball.SetBallPosition(Enumerable.Range(1, 32).Select(c => Pitch().GetCoOrdinateFromPoint(c, 0f))
 			.OrderBy(p => -players.Min(q => Vector3.Distance(p, q.transform.position))).First());
 		ball.StopParenting();

@@ -1,6 +1,6 @@
 // Stands in for Unity's physics, plainly: Rigidbody under gravity and forces on the ground plane y = 0, colliders
 // that overlap by their world bounds and send the trigger and collision messages, CharacterController.Move,
-// Physics.SphereCast (finds nothing), Bounds and Ray.
+// Physics.SphereCast (against the colliders' bounds), Bounds and Ray.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -125,11 +125,23 @@ namespace UnityEngine
 		// Fraction of ground speed lost per second while rolling, and the share of a fall's speed kept on a bounce.
 		const float RollingLoss = 0.3f, Bounce = 0.3f;
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		// The colliders and their bounds as the last physics step left them, which SphereCast looks through.
+		static List<Collider> stepped = new List<Collider>();
+		static Bounds[] steppedBounds = new Bounds[0];
 
+		// The nearest collider whose bounds, grown by the radius, the ray meets within maxDistance, leaving out those
+		// around the origin (the caster's own).
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
 		{
 			hit = default;
-			return false;
+			for (int i = 0; i < stepped.Count; i++)
+			{
+				var b = steppedBounds[i];
+				if (stepped[i].destroyed || b.Contains(origin)) continue;
+				b.extents += Vector3.one * radius;
+				if (b.IntersectRay(new Ray(origin, direction), out float d) && d <= maxDistance) { hit.collider = stepped[i]; maxDistance = d; }
+			}
+			return hit.collider != null;
 		}
 
 		internal static List<Collider> Colliders()
@@ -183,6 +195,7 @@ namespace UnityEngine
 				moves[i] = body[i] != null || all[i] is CharacterController;
 				box[i] = all[i].bounds;
 			}
+			(stepped, steppedBounds) = (all, box);
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < n; i++)
 			{
