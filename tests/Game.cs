@@ -14,7 +14,8 @@ using Xunit;
 
 public abstract class Game : IDisposable
 {
-	// The content server (stubs/ContentServer) runs once, in-process, on a free loopback port, answering from Content.
+	// The content server (stubs/ContentServer) runs once, in-process, on a free loopback port, answering from Content
+	// (given with a trailing slash, as a shell completes a folder).
 	protected static readonly string Content = Directory.CreateTempSubdirectory("fh-content").FullName;
 	protected readonly string Data = Directory.CreateTempSubdirectory("fh-data").FullName;
 	readonly StringWriter log = new StringWriter();
@@ -27,7 +28,7 @@ public abstract class Game : IDisposable
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
 		var main = System.Reflection.Assembly.Load("ContentServer").EntryPoint;
-		new Thread(() => main.Invoke(null, new object[] { new[] { port.ToString(), Content } })) { IsBackground = true }.Start();
+		new Thread(() => main.Invoke(null, new object[] { new[] { port.ToString(), Content + "/" } })) { IsBackground = true }.Start();
 		HttpClient.DefaultProxy = new WebProxy("http://" + IPAddress.Loopback + ":" + port);
 		Directory.CreateDirectory(Path.Combine(Content, "ingame"));
 		Scenes.RegisterAll();

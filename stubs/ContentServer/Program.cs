@@ -9,7 +9,7 @@ using System.Text;
 using System.Threading.Tasks;
 
 int port = args.Length > 0 ? int.Parse(args[0]) : 8765;
-string root = Path.GetFullPath(args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "../../../../content"));
+string root = Path.TrimEndingDirectorySeparator(Path.GetFullPath(args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "../../../../content")));
 TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 listener.Start();
 Console.WriteLine("Content server on port " + port + " serving " + root);
