@@ -50,7 +50,6 @@ namespace UnityEngine
 			Input.Reset();
 			Physics.touching.Clear();
 			PlayerPrefs.cache = null;
-			Camera.current = null;
 		}
 
 		// One frame in Unity's order.

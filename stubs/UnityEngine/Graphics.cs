@@ -52,8 +52,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		internal static Camera current;
-		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5, depth;
+		public float fieldOfView = 60, orthographicSize = 5;
 		public bool orthographic;
 		// The first enabled camera tagged MainCamera.
 		public static Camera main
@@ -144,7 +143,6 @@ namespace UnityEngine
 	{
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 	}
 
 	public class AnimationClip : Object
@@ -155,11 +153,10 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public int samples { get; private set; }
-		public int channels { get; private set; }
 		public int frequency { get; private set; }
 		public float length => frequency > 0 ? (float)samples / frequency : 0;
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-			new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+			new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
 	}
 
 	// Plays its clip for the clip's length (unscaled simulated time), silently.
@@ -177,8 +174,8 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		public int shortNameHash, fullPathHash;
-		public float normalizedTime, length, speed;
+		public int shortNameHash;
+		public float length;
 		public bool IsName(string name) => Animator.StringToHash(name) == shortNameHash;
 	}
 
@@ -186,7 +183,6 @@ namespace UnityEngine
 	{
 		Dictionary<int, object> parameters = new Dictionary<int, object>();
 		List<(string trigger, string message, float delay)> events = new List<(string, string, float)>();
-		public float speed = 1;
 
 		public static int StringToHash(string name)
 		{
@@ -214,7 +210,7 @@ namespace UnityEngine
 		public float GetFloat(string name) => Get<float>(StringToHash(name));
 		public void SetInteger(string name, int v) => parameters[StringToHash(name)] = v;
 		public bool IsInTransition(int layer) => false;
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { length = 1, speed = speed };
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { length = 1 };
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => new AnimatorStateInfo();
 		public void SetLookAtWeight(float weight, float body, float head = 1, float eyes = 0, float clamp = 0.5f) { }
 		public void SetLookAtPosition(Vector3 p) { }

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
@@ -54,7 +53,7 @@ namespace UnityEngine
 				}
 				var d = had ? f.Value.pos - prev.position : Vector2.zero;
 				var phase = f.Value.released ? TouchPhase.Ended : !had ? TouchPhase.Began : d.sqrMagnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary;
-				touches.Add(new Touch { fingerId = f.Key, position = f.Value.pos, deltaPosition = d, phase = phase });
+				touches.Add(new Touch { fingerId = f.Key, position = f.Value.pos, phase = phase });
 			}
 		}
 

@@ -324,7 +324,6 @@ namespace UnityEngine
 			for (int r = 0; r < 3; r++) { x[r, 0] = c0[r]; x[r, 1] = c1[r]; x[r, 2] = c2[r]; x[r, 3] = t[r]; }
 			return x;
 		}
-		public static Matrix4x4 Scale(Vector3 s) => TRS(Vector3.zero, Quaternion.identity, s);
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{
 			var x = new Matrix4x4();
@@ -344,7 +343,5 @@ namespace UnityEngine
 		static System.Random rng = new System.Random(0);
 		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-		public static float value => (float)rng.NextDouble();
 	}
 }

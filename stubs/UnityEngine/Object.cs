@@ -57,7 +57,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessage(method, value, o);
 	}
 
 	public class Behaviour : Component

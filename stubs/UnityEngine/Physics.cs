@@ -7,24 +7,15 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1, drag, angularDrag = 0.05f;
+		public float mass = 1;
 		public bool isKinematic, useGravity = true;
 		internal Vector3 force;
-		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: force += f / mass; break;
-				case ForceMode.Acceleration: force += f; break;
-				case ForceMode.Impulse: velocity += f / mass; break;
-				default: velocity += f; break;
-			}
-		}
+		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force) => force += f / mass;
 	}
 
 	public abstract class Collider : Component
@@ -166,7 +157,6 @@ namespace UnityEngine
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				rb.velocity += rb.force * dt;
 				rb.force = Vector3.zero;
-				rb.velocity *= Math.Max(0, 1 - rb.drag * dt);
 				g.transform.position += rb.velocity * dt;
 				var col = g.GetComponent<Collider>();
 				float bottom = col != null && !col.isTrigger ? col.bounds.min.y : g.transform.position.y;

@@ -24,7 +24,6 @@ namespace UnityEngine
 			get => dataPath;
 			set { dataPath = value; PlayerPrefs.cache = null; }
 		}
-		public static bool isPlaying => true;
 		public static void LoadLevel(string name) => Engine.RequestLoad(name, null);
 		public static AsyncOperation LoadLevelAsync(string name) { var op = new AsyncOperation(); Engine.RequestLoad(name, op); return op; }
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
@@ -49,44 +48,40 @@ namespace UnityEngine
 		static void Write(string level, object message) =>
 			Console.WriteLine(level + ": " + (message?.ToString() ?? "Null").Replace("\r", "").Replace("\n", " | "));
 		public static void Log(object message) => Write("Log", message);
-		public static void Log(object message, Object context) => Write("Log", message);
 		public static void LogWarning(object message) => Write("Warning", message);
 		public static void LogError(object message) => Write("Error", message);
 		public static void DrawLine(Vector3 a, Vector3 b, Color c, float duration = 0) { }
 		public static void DrawRay(Vector3 a, Vector3 d, Color c, float duration = 0) { }
 	}
 
-	// Kept in PlayerPrefs.txt under persistentDataPath, one "key<TAB>type<TAB>value" a line, written on every change.
+	// Kept in PlayerPrefs.txt under persistentDataPath, one "key<TAB>int<TAB>value" a line, written on every change.
 	public static class PlayerPrefs
 	{
-		internal static Dictionary<string, object> cache;
+		internal static Dictionary<string, int> cache;
 		static string File => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
-		static Dictionary<string, object> Prefs
+		static Dictionary<string, int> Prefs
 		{
 			get
 			{
 				if (cache != null) return cache;
-				cache = new Dictionary<string, object>();
+				cache = new Dictionary<string, int>();
 				if (System.IO.File.Exists(File))
 					foreach (var line in System.IO.File.ReadAllLines(File))
 					{
 						var p = line.Split('\t', 3);
-						if (p.Length < 3) continue;
-						cache[p[0]] = p[1] == "int" ? int.Parse(p[2]) : p[1] == "float" ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : (object)p[2].Replace("\\n", "\n");
+						if (p.Length == 3 && p[1] == "int") cache[p[0]] = int.Parse(p[2]);
 					}
 				return cache;
 			}
 		}
-		static void Set(string key, object v) { Prefs[key] = v; Save(); }
 		public static void Save()
 		{
 			if (cache == null) return;
 			Directory.CreateDirectory(Application.persistentDataPath);
-			System.IO.File.WriteAllLines(File, cache.Select(p => p.Key + "\t" + (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t" +
-				(p.Value is float f ? f.ToString(System.Globalization.CultureInfo.InvariantCulture) : p.Value.ToString().Replace("\n", "\\n"))));
+			System.IO.File.WriteAllLines(File, cache.Select(p => p.Key + "\tint\t" + p.Value));
 		}
-		public static int GetInt(string key, int def = 0) => Prefs.TryGetValue(key, out var v) && v is int i ? i : def;
-		public static void SetInt(string key, int v) => Set(key, v);
+		public static int GetInt(string key, int def = 0) => Prefs.TryGetValue(key, out var v) ? v : def;
+		public static void SetInt(string key, int v) { Prefs[key] = v; Save(); }
 	}
 }
 

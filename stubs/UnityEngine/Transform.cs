@@ -49,7 +49,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -67,7 +66,6 @@ namespace UnityEngine
 		public void Translate(Vector3 v) => Translate(v, Space.Self);
 		public void Translate(Vector3 v, Space space) => position += space == Space.Self ? TransformDirection(v) : v;
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-		public void Translate(float x, float y, float z, Space space) => Translate(new Vector3(x, y, z), space);
 		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
 		public void Rotate(Vector3 euler, Space space)
 		{
@@ -76,21 +74,12 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-		public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);
-		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-		public void Rotate(Vector3 axis, float angle, Space space)
-		{
-			if (space == Space.Self) localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			var q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-		public void LookAt(Transform target, Vector3 up) => LookAt(target.position, up);
 		public void LookAt(Vector3 target) => LookAt(target, Vector3.up);
 		public void LookAt(Vector3 target, Vector3 up)
 		{

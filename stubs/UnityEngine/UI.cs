@@ -64,14 +64,11 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
 	public class Image : Graphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
 		public Sprite sprite;
-		public Type type;
 		public float fillAmount = 1;
 	}
 

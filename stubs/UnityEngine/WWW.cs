@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = true, Proxy = HttpClient.DefaultProxy }) { Timeout = TimeSpan.FromSeconds(20) };
 		static readonly List<WWW> inFlight = new List<WWW>();
@@ -49,7 +49,5 @@ namespace UnityEngine
 		public string error => isDone ? err : null;
 		public byte[] bytes => isDone ? data : null;
 		public string text => isDone && data != null ? Encoding.UTF8.GetString(data) : "";
-		public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-		public void Dispose() { }
 	}
 }
