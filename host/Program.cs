@@ -47,9 +47,10 @@ static class Program
 		switch (cmd)
 		{
 			case "click":
-				var b = Active<Button>(rest) ?? Engine.AllObjects().Where(g => g.activeInHierarchy && g.GetComponentsInChildren<Text>().Any(x => x.text == rest))
+				var b = Active<Button>(rest) ?? Engine.AllObjects().Where(g => Shown(g.transform) && g.GetComponentsInChildren<Text>().Any(x => x.text == rest))
 					.Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x != null); // or by its label (the drop-down's items)
-				if (b == null) Console.WriteLine("! no active button " + rest);
+				if (b == null && GUI.buttons.Contains(rest)) GUI.Press(rest); // an OnGUI button, by its text
+				else if (b == null) Console.WriteLine("! no active button " + rest);
 				else if (!b.interactable) Console.WriteLine("! button " + rest + " is not interactable");
 				else b.Press();
 				break;
@@ -112,9 +113,13 @@ static class Program
 	static float Number(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 
 	static T Active<T>(string name) where T : Component =>
-		Engine.AllObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+		Engine.AllObjects().Where(g => g.name == name && Shown(g.transform)).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
-	// The visible windows: for each active object under a root, its texts, buttons, toggles and input fields.
+	// Whether show lists the object: active, and neither it nor a parent tweened to zero scale (a hidden window).
+	static bool Shown(Transform t) => t == null || t.gameObject.activeInHierarchy && t.localScale != Vector3.zero && Shown(t.parent);
+
+	// The visible windows: for each active object under a root, its texts, buttons, toggles and input fields; then
+	// the buttons the last OnGUI drew.
 	static void Show()
 	{
 		foreach (var root in Engine.AllObjects().Where(g => g.transform.parent == null && g.activeInHierarchy))
@@ -130,6 +135,7 @@ static class Program
 				if (lines.Count > 0) Print(root.name + "/" + child.name, lines);
 			}
 		}
+		if (GUI.buttons.Count > 0) Print("OnGUI", GUI.buttons.Select(x => "button " + Quote(x)).ToList());
 		var box = Fenrinex.MessageBox.instance;
 		var panel = box != null ? box.transform.Find("Panel") : null;
 		if (panel != null && panel.gameObject.activeInHierarchy)

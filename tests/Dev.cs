@@ -38,6 +38,10 @@ public class Dev : Game
 		var first = File.ReadAllLines(Path.Combine(Data, "Attack-F22.txt"))[0].Split(',');
 		Assert.Equal(new[] { "20", "20", "6" }, first.Take(3).OrderBy(x => x));
 		Assert.Equal(96, first.Count(x => x != ""));
+		// Its Defence grid: four players a ball cell.
+		Load("GridBuilderDefence");
+		Click("Save");
+		Assert.Equal(128, File.ReadAllLines(Path.Combine(Data, "Defence-F22.txt"))[0].Split(',').Count(x => x != ""));
 
 		// The monitors run without an error.
 		foreach (var s in new[] { "TimeTest", "ButtonTesting", "moveTest", "HoTweenTest", "HoTweenGUI", "FBTest", "AssertainTest",
@@ -45,5 +49,19 @@ public class Dev : Game
 			Load(s, 1.5f);
 		Assert.Contains("Wait ended", Log);
 		Assert.DoesNotContain("Error:", Log);
+	}
+
+	// FBTest after the menu has started the SDK: its OnGUI Login button signs in and logs the id and the name.
+	[Fact]
+	public void FacebookLoginButton()
+	{
+		System.Environment.SetEnvironmentVariable("FH_FB_USER_ID", "4242");
+		System.Environment.SetEnvironmentVariable("FH_FB_USER_NAME", "Ann Lee");
+		ToMainMenu();
+		Load("FBTest");
+		GUI.Press("Login");
+		Engine.Run(0.5f);
+		Assert.Matches(@"Log: 4242\s+Log: Ann Lee", Log);
+		Assert.Empty(GUI.buttons);
 	}
 }

@@ -107,14 +107,18 @@ public class MatchRules : Game
 		Assert.Contains("Difference 4,", Log);
 	}
 
-	// A ball-out restart still waiting for the user's throw when the first half ends goes with the break: a tap in the
-	// break neither starts the clock nor ends the match, and the second half starts after the skip.
-	[Fact]
-	public void HalfTimeAfterBallOut()
+	// A ball-out restart still pending when the first half ends goes with the break: neither the user's throw (a tap in
+	// the break) nor the reset after the computer's throw starts the clock or ends the match, and the second half starts
+	// after the skip.
+	[Theory]
+	[InlineData("Computer")]
+	[InlineData("User")]
+	public void HalfTimeAfterBallOut(string touched)
 	{
 		StartMatch(Match.MatchType.Friendly);
-		for (int i = 0; i < 120 && string.CompareOrdinal(Text("timeText"), "02:") > 0; i++) { Tap(); Engine.Run(1); }
-		// A computer's player puts it out over a side line; the user's thrower waits for the stick.
+		for (int i = 0; i < 1500 && string.CompareOrdinal(Text("timeText"), "00:10") >= 0; i++) { if (i % 10 == 0) Tap(); Engine.Run(0.1f); }
+		// That team's player puts it out over a side line; the other team throws it in.
+		var team = touched == StaticData.userTag ? GameManager.instance.teamA : GameManager.instance.teamB;
 		bool placed = false;
 		Assert.True(Until(() =>
 		{
@@ -122,13 +126,12 @@ public class MatchRules : Game
 			{
 				var ball = ObjectReferenceList.instance.theBallComponent;
 				ball.FreeBall();
-				Ball.transform.parent = GameManager.instance.teamB.GetActivePlayer().GetBallHolder();
+				Ball.transform.parent = team.GetActivePlayer().GetBallHolder();
 				ball.SetBallPosition(new Vector3(20, 0, 0));
 				placed = Ball.transform.position.x == 20;
 			}
-			return Ball.transform.root.tag == StaticData.userTag && !Ball.transform.root.GetComponent<MovementControler>().enabled;
-		}, 5));
-		Assert.True(Until(() => Referee.instance.halfTimeMenuWindow.activeInHierarchy, 8));
+			return Referee.instance.halfTimeMenuWindow.activeInHierarchy;
+		}, 8));
 		Tap();
 		Engine.Run(2);
 		Assert.Equal("00:00", Text("timeText"));
@@ -191,7 +194,7 @@ public class MatchRules : Game
 		Assert.False(ball.SetParent(rival));
 		Assert.True(ball.SetParent(holder));
 		// Free, and where no player stands.
-		var players = Engine.AllObjects().Where(g => g.GetComponent<PlayerAI>() != null).ToArray();
+		var players = Engine.AllObjects().Where(g => g.activeInHierarchy && g.GetComponent<PlayerAI>() != null).ToArray();
 		ball.SetBallPosition(Enumerable.Range(1, 32).Select(c => Pitch().GetCoOrdinateFromPoint(c, 0f))
 			.OrderBy(p => -players.Min(q => Vector3.Distance(p, q.transform.position))).First());
 		ball.StopParenting();

@@ -11,6 +11,7 @@ public class Matches : Game
 	[Fact]
 	public void Friendly()
 	{
+		UnityEngine.Random.InitState(1); // a match with goals to count
 		ToMainMenu();
 		Click("mm_playFrndlyBtn");
 		Click("uts_nextCountryBtn");
@@ -33,6 +34,17 @@ public class Matches : Game
 		var user = FHGUserContainer.Load().UserDataCollection[0];
 		Assert.Equal((m.userTeamScore, m.computerTeamScore), (user.HOF_GoalFor, user.HOF_GoalAgainst));
 		Assert.NotEqual(0, m.userTeamScore + m.computerTeamScore);
+	}
+
+	// The menu's quick match: Australia against Belgium, women, a friendly, played to its summary.
+	[Fact]
+	public void QuickMatch()
+	{
+		ToMainMenu();
+		Click("mm_quickMatchBtn");
+		var m = PlayMatch();
+		Assert.Equal(("Australia", "Belgium", Gender.Female, Match.MatchType.Friendly), (m.userTeamName, m.computerTeamName, m.gender, m.matchType));
+		Assert.Equal(("Australia vs. Belgium", m.userTeamScore + "-" + m.computerTeamScore), (Text("msum_countryNamesTxt"), Text("msum_scoreBoardTxt")));
 	}
 
 	// Job 8: in a match started from the menu the ad boards show the downloaded images; the clock waits for the user's

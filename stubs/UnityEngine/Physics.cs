@@ -1,31 +1,22 @@
 // Stands in for Unity's physics, plainly: Rigidbody under gravity and forces on the ground plane y = 0, colliders
 // that overlap by their world bounds and send the trigger and collision messages, bodies and characters stopped at
 // the face of a solid collider that does not move, CharacterController.Move,
-// Physics.SphereCast (finds nothing), Bounds and Ray.
+// Physics.SphereCast (against the colliders' bounds), Bounds and Ray.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1, drag, angularDrag = 0.05f;
+		public float mass = 1;
 		public bool isKinematic, useGravity = true;
 		internal Vector3 force;
-		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: force += f / mass; break;
-				case ForceMode.Acceleration: force += f; break;
-				case ForceMode.Impulse: velocity += f / mass; break;
-				default: velocity += f; break;
-			}
-		}
+		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force) => force += f / mass;
 	}
 
 	public abstract class Collider : Component
@@ -127,11 +118,23 @@ namespace UnityEngine
 		// Fraction of ground speed lost per second while rolling, and the share of a fall's speed kept on a bounce.
 		const float RollingLoss = 0.3f, Bounce = 0.3f;
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		// The colliders and their bounds as the last physics step left them, which SphereCast looks through.
+		static List<Collider> stepped = new List<Collider>();
+		static Bounds[] steppedBounds = new Bounds[0];
 
+		// The nearest collider whose bounds, grown by the radius, the ray meets within maxDistance, leaving out those
+		// around the origin (the caster's own).
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
 		{
 			hit = default;
-			return false;
+			for (int i = 0; i < stepped.Count; i++)
+			{
+				var b = steppedBounds[i];
+				if (stepped[i].destroyed || b.Contains(origin)) continue;
+				b.extents += Vector3.one * radius;
+				if (b.IntersectRay(new Ray(origin, direction), out float d) && d <= maxDistance) { hit.collider = stepped[i]; maxDistance = d; }
+			}
+			return hit.collider != null;
 		}
 
 		internal static List<Collider> Colliders()
@@ -168,9 +171,6 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			walls.Clear();
-			foreach (var c in Colliders())
-				if (!c.isTrigger && !(c is CharacterController) && c.attachedRigidbody == null) walls.Add(c.bounds);
 			var colliders = new List<Collider>();
 			foreach (var g in Engine.objects.ToArray())
 			{
@@ -182,7 +182,6 @@ namespace UnityEngine
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				rb.velocity += rb.force * dt;
 				rb.force = Vector3.zero;
-				rb.velocity *= Math.Max(0, 1 - rb.drag * dt);
 				var col = g.GetComponent<Collider>();
 				Vector3 want = rb.velocity * dt, move = col != null && !col.isTrigger ? Blocked(col.bounds, want) : want, v0 = rb.velocity;
 				if (move.x != want.x) v0.x = 0;
@@ -215,6 +214,9 @@ namespace UnityEngine
 				moves[i] = body[i] != null || all[i] is CharacterController;
 				box[i] = all[i].bounds;
 			}
+			(stepped, steppedBounds) = (all, box);
+			walls.Clear();
+			for (int i = 0; i < n; i++) if (!moves[i] && !all[i].isTrigger) walls.Add(box[i]);
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < n; i++)
 			{
