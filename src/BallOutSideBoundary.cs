@@ -47,7 +47,8 @@ public class BallOutSideBoundary : MonoBehaviour
 
     void Update()
     {
-        if (tempCheckOff)
+        // No ball is out in the half-time break.
+        if (tempCheckOff || Referee.instance.isHalfTimeWorking)
         {
             return;
         }

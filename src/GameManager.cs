@@ -74,6 +74,9 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public void PauseGame(bool pause, bool players)
 	{
+		// Nothing restarts play in the half-time break; only its end does, with the centre pass.
+		if (!pause && Referee.instance.isHalfTimeWorking)
+			return;
 		Referee.instance.isGamePause = pause;
 		if (players || !pause)
 			ObjectReferenceList.instance.theBallComponent.PauseBall(pause);

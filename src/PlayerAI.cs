@@ -834,7 +834,7 @@ public class PlayerAI : MonoBehaviour
 	IEnumerator BallOutSideBoundaryResetter ()
 	{
 		yield return new WaitForSeconds (0.5f);
-		// A restart that half time has ended meanwhile is not resumed.
+		// A restart that the end of the half-time break has ended meanwhile is not resumed.
 		if (!BallOutSideBoundary.instance.isInverseChecking)
 			yield break;
 		GameManager.instance.PauseGame (false, true);

@@ -58,7 +58,7 @@ public class Referee : MonoBehaviour {
     /// </summary>
     private bool isSecondTimePenalty = false;
     private bool penaltyJobWorking = false;
-    private bool isHalfTimeWorking;
+    internal bool isHalfTimeWorking;
 	// Use this for initialization
 	void Awake () {
         instance = this;
@@ -114,8 +114,8 @@ public class Referee : MonoBehaviour {
     public void RegisterGoalEvent(string itag,GoalAlertTrigger caller)
     {
         // Only one queued event runs at a time; goals, fouls and out-of-play calls that arrive
-        // while one is running are dropped.
-        if (taskPipe.IsTaskRunning() == false)
+        // while one is running are dropped. A ball lying at a goal in the break makes none.
+        if (taskPipe.IsTaskRunning() == false && !isHalfTimeWorking)
         {
             taskPipe.AddCoroutine(caller.GoalEvent(itag));
         } 
@@ -562,10 +562,8 @@ public class Referee : MonoBehaviour {
     #region Half Time 
     void RegisterHalfTimeEvent()
     {
-        // Drops any queued foul or goal event before the break, and ends a ball-out restart still
-        // waiting for its throw or its reset, so neither can restart the clock in the break.
+        // Drops any queued foul or goal event before the break.
         taskPipe.CancelJobs();
-        BallOutSideBoundary.instance.isInverseChecking = false;
         if (isHalfTimeWorking == false)
             StartCoroutine(OnHalfTime());
     }
@@ -600,6 +598,9 @@ public class Referee : MonoBehaviour {
         ObjectReferenceList.instance.gameCamera.ChangeCameraAfterHalfTime();
         GameManager.instance.ResetAllPlayersPosition();
         GameManager.instance.SetHalfTimeActivePlayer();
+        // The ball is at the centre: the ball-out check is armed again, ending a restart that was
+        // still waiting for its throw or its reset when the break began.
+        BallOutSideBoundary.instance.isInverseChecking = false;
         GameManager.instance.hasGameStarted = false;
         // Resets the clock for the second half; isFirstHalf is already false, so the next zero
         // ends the match.

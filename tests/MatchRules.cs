@@ -107,36 +107,51 @@ public class MatchRules : Game
 		Assert.Contains("Difference 4,", Log);
 	}
 
-	// A ball-out restart still pending when the first half ends goes with the break: neither the user's throw (a tap in
-	// the break) nor the reset after the computer's throw starts the clock or ends the match, and the second half starts
-	// after the skip.
+	// Nothing in the half-time break starts the clock, ends the match or moves the ball: not a ball-out restart still
+	// pending when the first half ends (the user's throw by a tap in the break, the reset after the computer's throw),
+	// nor a ball out or at a goal in the break itself (touched ""). The second half starts after the skip, with the
+	// ball-out check armed again.
 	[Theory]
-	[InlineData("Computer")]
-	[InlineData("User")]
-	public void HalfTimeAfterBallOut(string touched)
+	[InlineData("Computer", 20, 0)]
+	[InlineData("User", 20, 0)]
+	[InlineData("", 20, 0)]
+	[InlineData("", 0, 15.2f)]
+	public void HalfTimeAfterBallOut(string touched, float x, float z)
 	{
 		StartMatch(Match.MatchType.Friendly);
 		for (int i = 0; i < 1500 && string.CompareOrdinal(Text("timeText"), "00:10") >= 0; i++) { if (i % 10 == 0) Tap(); Engine.Run(0.1f); }
 		// That team's player puts it out over a side line; the other team throws it in.
 		var team = touched == StaticData.userTag ? GameManager.instance.teamA : GameManager.instance.teamB;
-		bool placed = false;
+		var ball = ObjectReferenceList.instance.theBallComponent;
+		bool placed = touched == "";
 		Assert.True(Until(() =>
 		{
 			if (!placed)
 			{
-				var ball = ObjectReferenceList.instance.theBallComponent;
 				ball.FreeBall();
 				Ball.transform.parent = team.GetActivePlayer().GetBallHolder();
-				ball.SetBallPosition(new Vector3(20, 0, 0));
-				placed = Ball.transform.position.x == 20;
+				ball.SetBallPosition(new Vector3(x, 0, z));
+				placed = Ball.transform.position.x == x;
 			}
 			return Referee.instance.halfTimeMenuWindow.activeInHierarchy;
 		}, 8));
+		if (touched == "")
+		{
+			ball.FreeBall();
+			ball.SetBallPosition(new Vector3(x, 0, z));
+		}
+		var at = Ball.transform.position;
 		Tap();
-		Engine.Run(2);
+		Engine.Run(5);
 		Assert.Equal("00:00", Text("timeText"));
+		var now = Ball.transform.position;
+		// A tap may turn the holder, and the ball in its hand with it.
+		Assert.True(new Vector2(now.x - at.x, now.z - at.z).magnitude < 0.5f, at + " " + now);
 		Click("skipButton", 4);
 		Assert.StartsWith("34:", Text("timeText"));
+		ball.FreeBall();
+		ball.SetBallPosition(new Vector3(20, 0, 0));
+		Assert.True(Until(() => InGameBanner.instance.infoText.text == "OUTSIDE", 1));
 	}
 
 	// A shot still pending when a restart hands the ball on never lands: not another player's on a shootout kicker's
