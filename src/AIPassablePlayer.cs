@@ -25,8 +25,8 @@ public class AIPassablePlayer
 		this.direction = dir;
 		this.power = pwr;
 		this.player_ai = ai_component;
-		// A candidate is valid only when strictly closer than StaticData.minimumAIPassDistance;
+		// A candidate is valid only when at least StaticData.minimumAIPassDistance away;
 		// the default constructor leaves isValid true.
-		this.isValid = (this.distanceFromPlayer < StaticData.minimumAIPassDistance);
+		this.isValid = (this.distanceFromPlayer >= StaticData.minimumAIPassDistance);
 	}
 }

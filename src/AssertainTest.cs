@@ -43,9 +43,9 @@ public class AssertainTest : MonoBehaviour {
 		}
 
 		deflectionAngle = Vector2Angle(lastRotation, transform.rotation.eulerAngles);
-		// The frame time is clamped to at least 0.167 s. At 60 fps a 30° turn reads 30/0.167 ≈
-		// 180°/s, not 1800.
-		rotSpeed = deflectionAngle / Mathf.Clamp(Time.deltaTime, 0.167f, 1f);
+		// The frame time is clamped to at least 0.0167 s, one frame at 60 fps. A 30° turn in
+		// that frame reads 1800°/s.
+		rotSpeed = deflectionAngle / Mathf.Clamp(Time.deltaTime, 0.0167f, 1f);
 		if(rotSpeed > 601f && Time.time > 5f && !Referee.instance.isGamePause){
 		}
 		lastRotation = this.transform.rotation.eulerAngles;

@@ -115,14 +115,14 @@ public class CameraScript : MonoBehaviour
 
             if (cameraView == 1 || cameraView == 3)
             {
-                // Max speed is the remaining z gap divided by 0.1, so a 3 unit gap allows 30
-                // units/s. The sign of offset puts the camera below the target in z for the front
-                // view and above it for the back view.
-                float z = Mathf.Clamp(Mathf.SmoothDamp(this.transform.position.z, _target.position.z - offset, ref velocity, 0.75f, (_target.position.z - offset - this.transform.position.z) / 0.1f), min_cameraMove, max_cameraMove);
+                // Max speed is the size of the remaining z gap divided by 0.1, so a 3 unit gap
+                // either way allows 30 units/s. The sign of offset puts the camera below the
+                // target in z for the front view and above it for the back view.
+                float z = Mathf.Clamp(Mathf.SmoothDamp(this.transform.position.z, _target.position.z - offset, ref velocity, 0.75f, Mathf.Abs(_target.position.z - offset - this.transform.position.z) / 0.1f), min_cameraMove, max_cameraMove);
 
                 // With the default limits both at 1, x stays pinned at 1 unless the inspector
                 // widens them.
-                float x = Mathf.Clamp(Mathf.SmoothDamp(this.transform.position.x, _target.position.x, ref velocityX, 0.75f, (_target.position.x - this.transform.position.x) / 0.1f), min_cameraMovex, max_cameraMovex);
+                float x = Mathf.Clamp(Mathf.SmoothDamp(this.transform.position.x, _target.position.x, ref velocityX, 0.75f, Mathf.Abs(_target.position.x - this.transform.position.x) / 0.1f), min_cameraMovex, max_cameraMovex);
 
                 _pos.z = z;
                 _pos.x = x;
@@ -151,7 +151,7 @@ public class CameraScript : MonoBehaviour
 
             if (cameraView == 1 || cameraView == 3)
             {
-                // At halftime the camera drifts at 2 units/s along its own z axis and reverses
+                // At halftime the camera drifts at 2 units/s along the world z axis and reverses
                 // once it passes the active z limits.
                 if (this.transform.position.z < min_cameraMove)
                 {
@@ -174,7 +174,7 @@ public class CameraScript : MonoBehaviour
             }
 
             //Converts direction to correct values. 1 = forwards . -1 = backwards.
-            this.transform.Translate(0, 0, 2 * Time.deltaTime * sign);
+            this.transform.Translate(0, 0, 2 * Time.deltaTime * sign, Space.World);
         }
     }
 

@@ -46,7 +46,7 @@ public class CustomAnimation : MonoBehaviour, ICinematicAnimation {
 
     IEnumerator StartCameraRolling() {
         yield return new WaitForSeconds(1f);
-        cinematicCamera.gameObject.SetActive(true);
+        cinematicCamera.gameObject.SetActive(isAnimating);
     }
 
     public void StopAnimation() {

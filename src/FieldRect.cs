@@ -239,11 +239,11 @@ public class FieldRect
 		}
 		
 		float hx = (pos.x - corner.x) / h_spacing;
-		// A point exactly on the lower or left edge rounds to 0, giving column or row 0.
-		int i = Mathf.CeilToInt (hx);
+		// A point exactly on the lower or left edge counts in the first column or row.
+		int i = Mathf.Clamp (Mathf.CeilToInt (hx), 1, int.MaxValue);
 		
 		float vy = (pos.y - corner.y) / v_spacing;
-		int j = Mathf.CeilToInt (vy);
+		int j = Mathf.Clamp (Mathf.CeilToInt (vy), 1, int.MaxValue);
 		
 		return (j - 1) * horizontal_parts + i;
 	}

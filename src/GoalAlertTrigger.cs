@@ -237,6 +237,7 @@ public class GoalAlertTrigger : MonoBehaviour {
 						if(isGoal )
 						{
 							isWaittingForGoal = true;
+							hasBallEntered = false;
 							// Making the goal box a trigger lets the ball pass in for one second;
 							// it is solid again afterwards.
 							transform.parent.GetComponent<BoxCollider>().isTrigger= true;

@@ -44,7 +44,7 @@ public class GoalKeeperController : MonoBehaviour {
 				// base.
 				if(distance < maxPermissibleDstance || !isRight)
 				{
-					transform.Translate(transform.right * goalKeeperMoveSpeed * Time.deltaTime);
+					transform.Translate(transform.right * goalKeeperMoveSpeed * Time.deltaTime, Space.World);
 					animator.SetBool("walk", true);
 				}
 				else
@@ -56,7 +56,7 @@ public class GoalKeeperController : MonoBehaviour {
 			{
 				if(distance < maxPermissibleDstance || isRight)
 				{
-					transform.Translate(-transform.right * goalKeeperMoveSpeed * Time.deltaTime);
+					transform.Translate(-transform.right * goalKeeperMoveSpeed * Time.deltaTime, Space.World);
 					animator.SetBool("walk", true);
 				}
 				else

@@ -72,7 +72,7 @@ public class MovementControler : MonoBehaviour {
     bool hasSoftTackleFinished = false;
 
     void Awake() {
-        moveDirection = transform.TransformDirection(transform.forward);
+        moveDirection = transform.TransformDirection(Vector3.forward);
         animator = GetComponent<Animator>();
         controller = GetComponent<CharacterController>();
         myYpos = transform.position.y;
@@ -208,6 +208,8 @@ public class MovementControler : MonoBehaviour {
 
         if (hasPlayerBall) {
             isTackling = false;
+            animator.SetBool("sTackle", false);
+            animator.SetBool("isTackling", false);
         }
 
         if (isTackling) {
@@ -224,6 +226,7 @@ public class MovementControler : MonoBehaviour {
 					(ObjectReferenceList.instance.theBall.transform.position - transform.position).normalized;
                 _d.y = 0;
                 transform.rotation = Quaternion.LookRotation(_d);
+                moveDirection = _d;
             }
 
         }

@@ -75,7 +75,7 @@ public class PlayerAI : MonoBehaviour
 
 		//basic hockey ik/ playre holding ball behaviour.
 		if (distanceFromBall < StaticData.minimumBallDistance && canGetBall) {
-			RespectivePosition rBall = GetRespectivePos (theBall.transform, this.transform);
+			RespectivePosition rBall = GetRespectivePos (this.transform, theBall.transform);
 			// A ball behind the player is picked up only within 0.5 units. Otherwise it stays with
 			// the player only if the player already owns it.
 			if (rBall != RespectivePosition.Back || distanceFromBall < 0.5f) {
@@ -315,9 +315,9 @@ public class PlayerAI : MonoBehaviour
 						float minDistance = float.MaxValue;
 						if (validForwardPlayers.Count > 0) {
 							for (int i = 0; i < validForwardPlayers.Count; i++) {
-								// The forward pass goes to the teammate closest to the goal along
-								// x. If there is none, the backward pass goes to the one farthest
-								// from its own goal along x.
+								// The forward pass goes to the teammate closest to the goal. If
+								// there is none, the backward pass goes to the one farthest from
+								// its own goal.
 								if (validForwardPlayers [i].isValid && validForwardPlayers [i].distanceFromGoalPost < minDistance) {
 									minDistance = validForwardPlayers [i].distanceFromGoalPost;
 									maxPlayer = validForwardPlayers [i];
@@ -339,9 +339,10 @@ public class PlayerAI : MonoBehaviour
 						Vector2 dir;
 						float power;
 						if (maxPlayer == null) {
-							// With no candidate, the ball goes straight ahead at 400. The Vector3
-							// forward is converted to Vector2 (x, y), so its z part is dropped.
-							dir = transform.TransformDirection (Vector3.forward);
+							// With no candidate, the ball goes straight ahead at 400. The forward's
+							// (x, z) go into the Vector2, as the shot below reads them.
+							Vector3 forward = transform.TransformDirection (Vector3.forward);
+							dir = new Vector2 (forward.x, forward.z);
 							power = 400f;
 						} else {
 							dir = maxPlayer.direction;
@@ -414,9 +415,7 @@ public class PlayerAI : MonoBehaviour
                 if (calculated_resPos == resPos)
                 {
                     float distance_from_player = Vector3Distance(transform.position, team[i].transform.position);
-                    // The distance to the goal only uses the x axis, so the pitch is assumed to
-                    // run along x.
-                    float distance_from_goalPost = Mathf.Abs(transform.position.x - goalPost.position.x);
+                    float distance_from_goalPost = Vector3Distance(team[i].transform.position, goalPost.position);
                     Vector3 dir = team[i].transform.position - transform.position;
                     Vector2 direction = new Vector2(dir.x, dir.z);
                     direction.Normalize();
@@ -765,7 +764,8 @@ public class PlayerAI : MonoBehaviour
 			// treats y as z in the shot below.
 			dir = leastAnglePlayer.direction;
 			power = leastAnglePlayer.power;
-			leastAnglePlayer.player_ai.SelectForPass ();
+			if (hasBall)
+				leastAnglePlayer.player_ai.SelectForPass ();
 			if (leastAnglePlayer.distance < StaticData.minimumShortPassDistance) {
 				shouldShootLow = true;
 			} else {

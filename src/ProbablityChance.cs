@@ -10,9 +10,8 @@ public class ProbablityChance
 	public static bool IsSuccess(int probablity)
 	{
 		probablity = Mathf.Clamp(probablity, 0, 100);
-		// The roll is 0 to 100 inclusive, 101 values, so 100 succeeds about 100/101 of the time
-		// and 0 never does.
-		int num = UnityEngine.Random.Range(0, 101);
+		// The roll is 0 to 99, 100 values, so 100 always succeeds and 0 never does.
+		int num = UnityEngine.Random.Range(0, 100);
 		return num < probablity;
 	}
 }

@@ -107,6 +107,54 @@ public class MatchRules : Game
 		Assert.Contains("Difference 4,", Log);
 	}
 
+	// The computer's carrier, with a user player 4 m ahead, passes (when it does not dribble) to the teammate ahead
+	// nearest the user's goal among those at least 15 m away; with none such, it plays the ball straight ahead.
+	// Far: the first two teammates far ahead, the first of them farther from the goal. Else every teammate is near and
+	// ahead.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AIPass(bool farMates)
+	{
+		Tables();
+		GameVariables.onlineMatch = new Match(TeamOf(LeagueType.Major), TeamOf(LeagueType.University), Match.MatchType.Friendly, Gender.Male, true);
+		Load(GameConstants.gameScene, 1);
+		Assert.True(Until(() => Ball.transform.root.tag == StaticData.userTag, 6));
+		Tap();
+		Engine.Run(1);
+		var carrier = GameManager.instance.teamB.GetActivePlayer();
+		PlayerAI[] Team(string tag) => Engine.AllObjects().Where(g => g.tag == tag).Select(g => g.GetComponent<PlayerAI>()).Where(p => p != null).ToArray();
+		var mates = Team(StaticData.computerTag).Where(p => p != carrier).ToArray();
+		var users = Team(StaticData.userTag);
+		var spot = new Vector3(0, 0, farMates ? 8 : 0);
+		var at = new[] { (-8, -6), (5, -9), (-3, 5), (3, 5), (-6, 3), (6, 3) }.Select(p => new Vector3(p.Item1, 0, p.Item2)).ToArray();
+		var ahead = new[] { (-4, 3), (4, 3), (-7, 5), (7, 5), (-2, 9), (2, 9) }.Select(p => new Vector3(p.Item1, 0, p.Item2)).ToArray();
+		var ball = ObjectReferenceList.instance.theBallComponent;
+		bool passed = false;
+		var facing = Vector3.zero;
+		for (int k = 0; k < users.Length && !passed; k++)
+		{
+			carrier.transform.position = spot;
+			for (int i = 0; i < mates.Length; i++) mates[i].transform.position = at[i];
+			for (int i = 0; i < users.Length; i++) users[i].transform.position = new Vector3(i * 3 - 8, 0, 15);
+			ball.FreeBall();
+			ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
+			Ball.transform.parent = carrier.GetBallHolder();
+			Ball.transform.localPosition = Vector3.zero;
+			Engine.Run(0.4f);
+			carrier.transform.position = spot;
+			facing = carrier.transform.forward;
+			users[k].transform.position = spot + facing * 4;
+			if (!farMates) for (int i = 0; i < mates.Length; i++) mates[i].transform.position = spot + Quaternion.LookRotation(facing) * ahead[i];
+			passed = Until(() => Ball.transform.parent == null, 1.5f);
+		}
+		var from = Ball.transform.position;
+		var aim = farMates ? mates[1].transform.position - from : facing;
+		Engine.Run(0.2f);
+		var v = Ball.transform.position - from;
+		Assert.True(Vector3.Angle(new Vector3(v.x, 0, v.z), new Vector3(aim.x, 0, aim.z)) < 10, v + " " + aim);
+	}
+
 	// Nothing in the half-time break starts the clock, ends the match or moves the ball: not a ball-out restart still
 	// pending when the first half ends (the user's throw by a tap in the break, the reset after the computer's throw),
 	// nor a ball out or at a goal in the break itself (touched ""). The second half starts after the skip, with the
@@ -178,8 +226,8 @@ public class MatchRules : Game
 		Assert.True(Until(() => Ball.transform.parent == null, 1));
 	}
 
-	// A ball on the ground straight in front of a goal has its keeper dive to the front, and the keepers keep to their
-	// goal through play.
+	// A keeper, turned to face the field, steps toward a ball to its side; a ball on the ground straight in front of a
+	// goal has its keeper dive to the front, and the keepers keep to their goal through play.
 	[Fact]
 	public void Keepers()
 	{
@@ -187,12 +235,54 @@ public class MatchRules : Game
 		Assert.True(Until(() => Ball.transform.root.tag == StaticData.userTag, 6));
 		Engine.Run(0.2f);
 		Vector3 goal = ObjectReferenceList.instance.computerGoalPost.position;
+		ObjectReferenceList.instance.theBallComponent.SetBallPosition(new Vector3(goal.x + 4, 0, goal.z - 3));
+		Engine.Run(0.3f);
+		Assert.InRange(ObjectReferenceList.instance.computerGoalKeeper.transform.position.x, 0.3f, 1.1f);
 		ObjectReferenceList.instance.theBallComponent.SetBallPosition(new Vector3(goal.x, 0, goal.z - 1.5f));
 		Engine.Run(0.2f);
 		var keepers = new[] { ObjectReferenceList.instance.userGoalKeeper, ObjectReferenceList.instance.computerGoalKeeper };
 		Assert.True(keepers[1].GetComponent<Animator>().GetBool("Front"));
 		for (int i = 0; i < 10; i++) { Tap(); Engine.Run(1); }
 		Assert.All(keepers, k => Assert.InRange(k.transform.position.x, -1.1f, 1.1f));
+	}
+
+	// A ball lying just ahead of a player's stick is his, whichever way the ball is turned. Holding the action button
+	// without the ball soft-tackles; the tackle ends when the player gets the ball, and stays ended once it is gone.
+	[Fact]
+	public void BallAtTheStick()
+	{
+		StartMatch(Match.MatchType.Friendly);
+		Assert.True(Until(() => Ball.transform.root.tag == StaticData.userTag, 6));
+		Tap();
+		var ball = ObjectReferenceList.instance.theBallComponent;
+		Engine.Run(1);
+		var taker = Engine.AllObjects().First(g => g.tag == StaticData.computerTag && g.GetComponent<PlayerAI>() != null).transform;
+		taker.position = new Vector3(-8, 0, 10);
+		var spot = taker.TransformPoint(new Vector3(0.3f, 0, 1.6f));
+		Assert.True(Until(() => { ball.SetBallPosition(spot); return Ball.transform.parent == null; }, 1));
+		ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		Ball.transform.rotation = taker.rotation;
+		Engine.Frame();
+		Engine.Frame();
+		// The catch has begun: the ball is held still for the taker's hands.
+		Assert.True(ball.GetComponent<Rigidbody>().isKinematic);
+		Assert.True(Until(() => Ball.transform.root == taker, 0.2f));
+		Engine.Run(0.1f);
+		ball.SetBallPosition(new Vector3(10, 0, 14));
+		Input.SetTouch(1, One<MultiTouchButton>().GetComponent<GUITexture>().GetScreenRect().center);
+		Engine.Run(0.5f);
+		var player = GameManager.instance.teamA.GetActivePlayer();
+		var animator = player.GetComponent<Animator>();
+		Assert.True(animator.GetBool("sTackle"));
+		spot = player.transform.TransformPoint(new Vector3(0.3f, 0, 1));
+		Assert.True(Until(() => { ball.SetBallPosition(spot); return Ball.transform.parent == null; }, 1));
+		ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		Assert.True(Until(() => Ball.transform.root == player.transform, 1));
+		Engine.Run(0.1f);
+		Input.ReleaseTouch(1);
+		ball.SetBallPosition(new Vector3(10, 0, 14));
+		Engine.Run(0.2f);
+		Assert.False(animator.GetBool("sTackle"));
 	}
 
 	// Who may take the ball: its holder only while held; nobody while a pass is locked out or the ball is too fast;

@@ -11,7 +11,7 @@ public class Matches : Game
 	[Fact]
 	public void Friendly()
 	{
-		UnityEngine.Random.InitState(1); // a match with goals to count
+		UnityEngine.Random.InitState(2); // a match with goals to count
 		ToMainMenu();
 		Click("mm_playFrndlyBtn");
 		Click("uts_nextCountryBtn");
@@ -80,6 +80,11 @@ public class Matches : Game
 		Assert.Matches(@"camera\s+int\s+1", Saved("PlayerPrefs.txt"));
 
 		for (int i = 0; i < 200 && !Referee.instance.halfTimeMenuWindow.activeInHierarchy; i++) { Tap(); Engine.Run(1); }
+		// In the break the side camera drifts along the pitch, at its height.
+		var cam = CameraScript.instance.transform.position;
+		Engine.Run(8);
+		Assert.Equal((cam.x, cam.y), (CameraScript.instance.transform.position.x, CameraScript.instance.transform.position.y));
+		Assert.NotEqual(cam.z, CameraScript.instance.transform.position.z);
 		var m = GameVariables.onlineMatch;
 		Assert.Equal(m.userTeamScore + "-" + m.computerTeamScore, Text("scoreText"));
 		Click("skipButton", 3);

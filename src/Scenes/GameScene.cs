@@ -197,9 +197,10 @@ public static class GameSceneLayout {
 
 	static GoalKeeperController Keeper(string name, int end)
 	{
-		// The keeper moves sideways in its own space, so only its mesh is turned to face the field.
+		// The keeper is turned to face the field, as its goal is.
 		GameObject keeper = Place(name, 0, 0, 15.5f * end);
-		Mesh(name + "/polySurface3", 2).transform.localRotation = Quaternion.Euler(0, end > 0 ? 180 : 0, 0);
+		keeper.transform.rotation = Quaternion.Euler(0, end > 0 ? 180 : 0, 0);
+		Mesh(name + "/polySurface3", 2);
 		keeper.AddComponent<Animator>();
 		return keeper.AddComponent<GoalKeeperController>();
 	}

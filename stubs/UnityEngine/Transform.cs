@@ -66,6 +66,7 @@ namespace UnityEngine
 		public void Translate(Vector3 v) => Translate(v, Space.Self);
 		public void Translate(Vector3 v, Space space) => position += space == Space.Self ? TransformDirection(v) : v;
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
+		public void Translate(float x, float y, float z, Space space) => Translate(new Vector3(x, y, z), space);
 		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
 		public void Rotate(Vector3 euler, Space space)
 		{
