@@ -46,13 +46,15 @@ public class AdBoardImageLoader : MonoBehaviour
             {
                 // Entry 0 of ImageDataColl is never used because of the +1 below, so the index
                 // wraps after Length - 2. With 4 entries the boards get entries 1, 2, 3, 1, 2, and
-                // so on.
+                // so on. A list of the splash entry alone names no board image, so every board
+                // takes the missing-file path below.
                 if (_textureIndex > _imageContainer.ImageDataColl.Length - 2)
                 {
                     _textureIndex = 0;
                 }
 
-                _fileNamePath = Path.Combine(Application.persistentDataPath, _imageContainer.ImageDataColl[_textureIndex + 1].name);
+                _fileNamePath = _imageContainer.ImageDataColl.Length < 2 ? string.Empty :
+                    Path.Combine(Application.persistentDataPath, _imageContainer.ImageDataColl[_textureIndex + 1].name);
 
                 if (File.Exists(_fileNamePath))
                 {

@@ -72,11 +72,14 @@ public class Championship
     }
 
     /// <summary>
-    /// Recomputes points and result from scratch on each GetStatus call. League changes are applied
-    /// only when every match has a result.
+    /// Recomputes points and result from scratch on each GetStatus call until the championship has
+    /// ended. League changes are applied once, when every match has a result.
     /// </summary>
     void AnalysisResult()
     {
+        if (champStatus == ChampionshipStatus.Ended)
+            return;
+
         earnedPoint = 0;
         bool allMatchOver = true;
         bool isPlayingPlayOff = false;
@@ -216,7 +219,7 @@ public class Championship
 
     public ChampionshipStatus GetStatus()
     {
-        // Calling this also recomputes the result and can change the user's league.
+        // Until the end, calling this also recomputes the result and can change the user's league.
         AnalysisResult();
         return champStatus;
     }

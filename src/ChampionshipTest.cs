@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Development UI for a female University championship with team 0. A typed result is applied to
-/// the next match, then status, result, points and the next match are shown.
+/// the next match, then status, result, points and the next match (blank when none is left) are
+/// shown.
 /// </summary>
 public class ChampionshipTest : MonoBehaviour
 {
@@ -55,7 +56,7 @@ public class ChampionshipTest : MonoBehaviour
 		matchDetails.text = "Match Details \n\n" + champ.ToString ();
 		result.text = "Result : " + champ.GetResult ().ToString ();
 		points.text = "Poiints " + champ.earnedPoint.ToString ();
-		nxtMatch.text = champ.GetNextMatch ().ToString ();
+		nxtMatch.text = System.Convert.ToString (champ.GetNextMatch ());
 	}
 
 	// Update is called once per frame

@@ -412,7 +412,7 @@ public class MainMenuGUI : MonoBehaviour
 		addUser_CancelBtn.onClick.RemoveAllListeners();
 		
 		mm_changeUserBtn.onClick.RemoveAllListeners();
-		mm_playCupBtn.onClick.RemoveAllListeners();
+		mm_playChampBtn.onClick.RemoveAllListeners();
 		mm_playFrndlyBtn.onClick.RemoveAllListeners();
 		mm_playCupBtn.onClick.RemoveAllListeners();
 		mm_hofBtn.onClick.RemoveAllListeners();
@@ -1297,7 +1297,7 @@ public class MainMenuGUI : MonoBehaviour
 		}
 		
 		selectedComputerTeamIndex = Mathf.Clamp(selectedComputerTeamIndex, 0,
-		                                        GameVariables.GetHockeyTeamLength(selectedComputerGender));
+		                                        GameVariables.GetHockeyTeamLength(selectedComputerGender) - 1);
 		UpdateComputerTmSelectionWindow(selectedComputerTeamIndex);
 		ots_genderText.text = (selectedComputerGender == Gender.Male)? "Men": "Women";
 	}

@@ -187,7 +187,8 @@ public class TkTrophy {
 		}
 		else
 		{
-			return finalMatch[0];
+			// Ended before the final leaves finalMatch unbuilt; the last round played is given.
+			return (finalMatch ?? semifinalMatches ?? matches14 ?? matches18)[0];
 		}
 	}
 
@@ -219,7 +220,7 @@ public class TkTrophy {
 		}
 		else
 		{
-			ms = finalMatch;
+			ms = finalMatch ?? semifinalMatches ?? matches14 ?? matches18;
 		}
 		
 		for(int i = 0; i < ms.Length; i++)

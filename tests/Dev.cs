@@ -24,6 +24,9 @@ public class Dev : Game
 		Click("InputData");
 		Assert.Equal(("Status : Playing", "Poiints 3"), (Text("status"), Text("points")));
 		Assert.Contains("Result Pending", Text("nxtMatch"));
+		// Played to the end (8 points stay), no next match is shown.
+		foreach (var r in new[] { "won", "draw", "draw", "lost", "lost" }) { Find<InputField>("inTxt").text = r; Click("InputData"); }
+		Assert.Equal(("Status : Ended", "Poiints 8", ""), (Text("status"), Text("points"), Text("nxtMatch")));
 
 		// The grid tool: a player dragged with the mouse to cell 6 is saved in the block of the ball's cell 1.
 		Load("GridBuilder");

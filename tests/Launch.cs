@@ -30,6 +30,9 @@ public class Launch : Game
 		// The game writes the list with an XML declaration, the test without.
 		Assert.Equal(listKept, File.Exists(Path.Combine(Data, "LocalSource.xml")) && Saved("LocalSource.xml").StartsWith("<?xml"));
 		Assert.NotNull(GameVariables.allUsers);
+		// A match's ad boards then show the kept images after the first (the splash), or the defaults.
+		StartMatch(Match.MatchType.Friendly);
+		Assert.All(One<AdBoardImageLoader>().adBoardColllection.GetComponentsInChildren<Renderer>(), r => Assert.NotNull(r.material.mainTexture));
 		Assert.DoesNotContain("Error:", Log);
 	}
 

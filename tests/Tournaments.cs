@@ -31,6 +31,7 @@ public class Tournaments : Game
 		Assert.Equal(3, c.matches.Take(3).Select(m => m.computerTeamName).Distinct().Count());
 		Play(c.matches, results);
 		Assert.Equal(results.Contains('-') ? Championship.ChampionshipStatus.Playing : Championship.ChampionshipStatus.Ended, c.GetStatus());
+		c.GetStatus(); // asked again, as the test scene does on every input
 		Assert.Equal(expected, c.GetResult());
 		Assert.Equal(after, GameVariables.currentUser.currentLeague);
 		Assert.Equal(expected == R.Relegation && league != after, c.HasRelegationOccured());
@@ -52,6 +53,7 @@ public class Tournaments : Game
 		Assert.Same(c.matches[0], c.GetNextMatch());
 		Play(c.matches, playOff);
 		Assert.Equal(Championship.ChampionshipStatus.Ended, c.GetStatus());
+		c.GetStatus();
 		Assert.Equal(expected, c.GetResult());
 		Assert.Equal(after, GameVariables.currentUser.currentLeague);
 	}

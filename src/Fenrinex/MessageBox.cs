@@ -84,28 +84,28 @@ namespace Fenrinex {
         }
 
         /// <summary>
-        /// The callback runs before the panel hides, so a Show called from inside the callback is
-        /// hidden right away.
+        /// The panel hides before the callback runs, so a Show called from inside the callback stays
+        /// visible.
         /// </summary>
         void OnNoBtnClick() {
+            PanelSetActive(false);
+
             if (_callback != null)
                 _callback.Invoke(MessageBox.MessageResult.No);
-
-            PanelSetActive(false);
         }
 
         void OnYesBtnClick() {
+            PanelSetActive(false);
+
             if (_callback != null)
                 _callback.Invoke(MessageBox.MessageResult.Yes);
-
-            PanelSetActive(false);
         }
 
         void OnOkBtnClick() {
+            PanelSetActive(false);
+
             if (_callback != null)
                 _callback.Invoke(MessageBox.MessageResult.Ok);
-
-            PanelSetActive(false);
         }
 
         void PanelSetActive(bool isActive) {
